@@ -1,0 +1,70 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Turret that fires once per cooldown. It may fire a second volley 0.5 s later, with chance
+/// supportDoubleShotRatio.
+/// </summary>
+public class PusherGun : UnitWeapon
+{
+    private WaitForSeconds wait_doubleShoot;
+
+    private void Awake()
+    {
+        wait_doubleShoot = new WaitForSeconds(0.5f);
+    }
+
+    private void OnEnable()
+    {
+        InActivate();
+        // Attack speed is inverted into seconds per shot.
+        defaultCoolTime = 1 / PlayData.pusherStat.GetAttackSpeed();
+        currentCoolTime = defaultCoolTime;
+        StartCoroutine("FillShootGuage");
+    }
+
+    protected override void Shoot()
+    {
+        ActivateBullet();
+        StartCoroutine("DoDoubleShoot");
+    }
+
+    private void DoubleShoot()
+    {
+        ActivateBullet();
+    }
+
+    IEnumerator DoDoubleShoot()
+    {
+        float value = Random.Range(0f, 1f);
+        if (value < PlayData.pusherStat.supportDoubleShotRatio)
+        {
+            yield return wait_doubleShoot;
+            DoubleShoot();
+        }
+        yield return null;
+    }
+
+    private void ActivateBullet()
+    {
+        for (int j = 0; j < bulletSpawnTrs.Length; j++)
+        {
+            for (int i = 0; i < bulletPoolTr.childCount; i++)
+            {
+                GameObject bullet = bulletPoolTr.GetChild(i).gameObject;
+                if (bullet.activeInHierarchy) continue;
+
+                bullet.transform.position = bulletSpawnTrs[j].position;
+                bullet.SetActive(true);
+                // The sound plays once per bullet actually fired.
+                EsmPlayer.instance.DoHammerShootSound();
+                break;
+            }
+        }
+    }
+
+    protected override void ResetCoolTime()
+    {
+        currentCoolTime = defaultCoolTime;
+    }
+}
