@@ -24,7 +24,7 @@ public class AndroidEscapeManager : MonoBehaviour
 
 			if (Input.GetKeyDown(KeyCode.Escape))
 			{
-				// Scene 1 always opens the dialog. Scene 2 opens it only in the Main state.
+				// Scene 1 always opens the dialog. Scene 2 opens it only in the Loby (station) state.
 				if(SceneManager.GetActiveScene().buildIndex == 1)
 				{
 					escapePopUpAnimator.SetTrigger("Open");
@@ -32,7 +32,7 @@ public class AndroidEscapeManager : MonoBehaviour
 				}
 				else if(SceneManager.GetActiveScene().buildIndex == 2)
 				{
-					if (GameManager.instance.state != GameManager.State.Main) continue;
+					if (GameManager.instance.state != GameManager.State.Loby) continue;
 					escapePopUpAnimator.SetTrigger("Open");
 					Time.timeScale = 0f;
 				}

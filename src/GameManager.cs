@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Percent;
 using Percent.Event;
+using Percent.AppsFlyer;
 
 /// <summary>
 /// Runs the stage flow: start, fail, clear, retry, next stage and return to the lobby. Rewards are

@@ -31,7 +31,7 @@ public class GatlingShooter : UnitWeapon
     private void OnEnable()
     {
         InActivate();
-        defaultCoolTime = PlayData.gatlingGunStat.defaultAttackSpeed;
+        defaultCoolTime = 1 / PlayData.gatlingGunStat.defaultAttackSpeed;
         currentCoolTime = defaultCoolTime;
         wait_run = new WaitForSeconds(PlayData.gatlingGunStat.GetRunTime());
         currentSoundIndex = 0;

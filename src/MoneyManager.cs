@@ -42,9 +42,9 @@ public class MoneyManager : MonoBehaviour
     private void Init()
     {
         // A missing key leaves the balance at 0, as on a first launch.
-        if(LocalSaver.CheckKey(DataLoader.PlayDataKey.Coin.ToString()))
+        if(DataLoader.CheckKey(DataLoader.PlayDataKey.Coin.ToString()))
         fullCoin = DataLoader.LoadToInt(DataLoader.PlayDataKey.Coin.ToString());
-        if(LocalSaver.CheckKey(DataLoader.PlayDataKey.Cash.ToString()))
+        if(DataLoader.CheckKey(DataLoader.PlayDataKey.Cash.ToString()))
         fullCash = DataLoader.LoadToInt(DataLoader.PlayDataKey.Cash.ToString());
 
         moneyUIManager.SetFullCashText(fullCash);

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.UI;
 using Percent.Event;
+using Percent.AppsFlyer;
 
 public class RentManager : MonoBehaviour
 {

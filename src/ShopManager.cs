@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Percent;
 using Percent.Event;
+using Percent.AppsFlyer;
 
 /// <summary>
 /// Singleton shop controller that survives scene loads. It routes coin and crystal draws, gold
@@ -830,7 +831,7 @@ public class ShopManager : MonoBehaviour
         shopUI.SetLegendSpaceshipPackResultIconImage(getChaAircraftIndexList[0]);
         shopUI.SetLegendSpaceshipPackResultNameText(getChaAircraftIndexList[0]);
         shopUI.SetLegendSpaceshipPackResultGradeText(getChaAircraftIndexList[0]);
-        shopUI.SetAircraftOutlineImage((int)PlayData.aircrafts[getChaAircraftIndexList[0]].grade);
+        shopUI.SetLegendSpaceshipPackOutlineImage((int)PlayData.aircrafts[getChaAircraftIndexList[0]].grade);
         shopUI.ShowLegendSpaceshipPackResultPanel();
         getChaAircraftIndexList.RemoveAt(0);
     }
@@ -850,7 +851,7 @@ public class ShopManager : MonoBehaviour
         shopUI.SetLegendSpaceshipPackResultIconImage(getChaAircraftIndexList[0]);
         shopUI.SetLegendSpaceshipPackResultNameText(getChaAircraftIndexList[0]);
         shopUI.SetLegendSpaceshipPackResultGradeText(getChaAircraftIndexList[0]);
-        shopUI.SetAircraftOutlineImage((int)PlayData.aircrafts[getChaAircraftIndexList[0]].grade);
+        shopUI.SetLegendSpaceshipPackOutlineImage((int)PlayData.aircrafts[getChaAircraftIndexList[0]].grade);
         getChaAircraftIndexList.RemoveAt(0);
     }
     #endregion

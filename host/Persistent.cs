@@ -1,0 +1,38 @@
+using UnityEngine;
+
+// The sound and option objects both scenes hold; they keep themselves across loads, so a scene builds
+// them only when no earlier scene left them. The sound-effect player is EsmPlayer's own object, put
+// under SoundManager (which switches it off to mute) once EsmPlayer has woken.
+public static class Persistent
+{
+    public static GameObject[] Build()
+    {
+        if (SoundManager.instance != null) return new GameObject[0];
+
+        GameObject esm = Kit.Root("EsmPlayer");
+        esm.AddComponent<EsmPlayer>();
+
+        GameObject sound = Kit.Root("SoundManager");
+        SoundManager soundManager = sound.AddComponent<SoundManager>();
+        GameObject bgm = Kit.Obj("BgmPlayer", sound);
+        bgm.AddComponent<AudioSource>();
+        Kit.Set(soundManager, "bgmPlayer", bgm);
+        Kit.Set(soundManager, "esmPlayer", esm);
+
+        GameObject option = Kit.Root("OptionManager");
+        OptionManager optionManager = option.AddComponent<OptionManager>();
+        Kit.Set(optionManager, "optionUI", Kit.Make<OptionUI>("OptionUI", option));
+        Kit.Set(optionManager, "creaditPanel", Kit.Obj("creaditPanel", option, false));
+
+        Kit.Fill(esm, sound, option);
+        return new[] { esm, sound, option };
+    }
+
+    public static void Activate(GameObject[] kept)
+    {
+        if (kept.Length == 0) return;
+        kept[0].SetActive(true);
+        kept[0].transform.SetParent(kept[1].transform);
+        Kit.Activate(kept[1], kept[2]);
+    }
+}

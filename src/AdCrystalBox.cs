@@ -1,0 +1,7 @@
+public class AdCrystalBox : CrystalBox
+{
+    public AdCrystalBox()
+    {
+        cash = 10;
+    }
+}

@@ -1,0 +1,41 @@
+using UnityEngine;
+
+/// <summary>
+/// One draw for coin. Cores are indexed Normal, then Epic, then Legend, in the counts of
+/// CoreTypeCount.
+/// </summary>
+public class CoreNormalBox : CoreBox
+{
+    public CoreNormalBox()
+    {
+        boxType = BoxGrade.Normal;
+        name = "Core Box";
+        chance = 1;
+        price = 1000;
+    }
+
+    public override int DoGetCha()
+    {
+        int normal = (int)CoreTypeCount.Normal;
+        int epic = (int)CoreTypeCount.Epic;
+        int roll = Random.Range(0, 100);
+        if (roll < 2)
+        {
+            return Random.Range(normal + epic, normal + epic + (int)CoreTypeCount.Legend);
+        }
+        if (roll < 17)
+        {
+            return Random.Range(normal, normal + epic);
+        }
+        return Random.Range(0, normal);
+    }
+
+    public override int GetCoreCount(Core.Grade grade)
+    {
+        if (grade == Core.Grade.Normal)
+        {
+            return Random.Range(1, 4);
+        }
+        return 1;
+    }
+}

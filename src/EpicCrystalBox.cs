@@ -1,0 +1,7 @@
+public class EpicCrystalBox : CrystalBox
+{
+    public EpicCrystalBox()
+    {
+        cash = 1400;
+    }
+}

@@ -1,0 +1,7 @@
+public class GodCrystalBox : CrystalBox
+{
+    public GodCrystalBox()
+    {
+        cash = 8000;
+    }
+}

@@ -1,0 +1,7 @@
+public class LegendCrystalBox : CrystalBox
+{
+    public LegendCrystalBox()
+    {
+        cash = 4500;
+    }
+}

@@ -1,0 +1,7 @@
+public class NoAdsPack : Package
+{
+    public NoAdsPack()
+    {
+        cash = 100;
+    }
+}

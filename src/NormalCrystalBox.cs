@@ -1,0 +1,7 @@
+public class NormalCrystalBox : CrystalBox
+{
+    public NormalCrystalBox()
+    {
+        cash = 120;
+    }
+}

@@ -1,0 +1,8 @@
+public class NormalGoldBox : GoldBox
+{
+    public NormalGoldBox()
+    {
+        price = 100;
+        coin = 5000;
+    }
+}

@@ -1,0 +1,7 @@
+public class RareCrystalBox : CrystalBox
+{
+    public RareCrystalBox()
+    {
+        cash = 650;
+    }
+}

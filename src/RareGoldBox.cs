@@ -1,0 +1,8 @@
+public class RareGoldBox : GoldBox
+{
+    public RareGoldBox()
+    {
+        price = 500;
+        coin = 30000;
+    }
+}
