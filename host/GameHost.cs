@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Reflection;
+using System.Reflection.Emit;
 using System.Text;
 using UnityEngine;
 using UnityEngine.UI;
@@ -18,15 +19,39 @@ public static class GameHost
     // their anchored position).
     public static void Mark(GameObject go, bool anchored = false) => marked[go] = anchored;
 
+    static readonly HashSet<GameObject> pieces = new HashSet<GameObject>();
+
+    // A placeholder whose being shown is its content (a panel, a lock image, a sound player).
+    public static void Piece(GameObject go) => pieces.Add(go);
+
     public static bool Ended => quit || EngineHost.QuitRequested;
 
+    // A fresh start, as a new process would make: the engine reset, the game's statics back to their
+    // initial values, the save reread from PLAYERPREFS_FILE, then scene 1 built.
     public static void Start()
     {
         quit = false;
+        marked.Clear();
+        pieces.Clear();
+        EngineHost.Reset();
+        foreach (Type t in typeof(GameManager).Assembly.GetTypes())
+        {
+            if (!t.ContainsGenericParameters && t.TypeInitializer != null) Rerun(t.TypeInitializer);
+        }
         EngineHost.RegisterScene(1, TitleScene.Build);
         EngineHost.RegisterScene(2, GameScene.Build);
         EngineHost.LoadScene(1);
         EngineHost.Frame();
+    }
+
+    // Reflection runs a type initializer only once; a call emitted to it runs it again.
+    static void Rerun(ConstructorInfo cctor)
+    {
+        var dm = new DynamicMethod("rerun", null, Type.EmptyTypes, typeof(GameHost).Module, true);
+        ILGenerator il = dm.GetILGenerator();
+        il.Emit(OpCodes.Call, cctor);
+        il.Emit(OpCodes.Ret);
+        ((Action)dm.CreateDelegate(typeof(Action)))();
     }
 
     public static string Command(string line)
@@ -152,8 +177,8 @@ public static class GameHost
         {
             GameObject go = Find(name);
             if (go == null) return "no object " + name + "\n";
-            if (!go.activeInHierarchy) sb.Append(name).Append(" (inactive)\n");
-            Walk(go.transform, name, sb, true);
+            if (!go.activeInHierarchy && !pieces.Contains(go)) sb.Append(name).Append(" (inactive)\n");
+            Walk(go.transform, name, sb, true, true);
             return sb.ToString();
         }
         sb.Append("scene ").Append(UnityEngine.SceneManagement.SceneManager.GetActiveScene().buildIndex)
@@ -165,15 +190,20 @@ public static class GameHost
         return sb.ToString();
     }
 
-    static void Walk(Transform t, string path, StringBuilder sb, bool evenInactive)
+    // Inactive objects are left out, except placeholders (panels, lock images, sound players) in a
+    // named show, which say whether they are shown.
+    static void Walk(Transform t, string path, StringBuilder sb, bool named, bool top = false)
     {
-        if (!evenInactive && !t.gameObject.activeInHierarchy) return;
+        bool active = t.gameObject.activeInHierarchy;
+        if (!active && !top && !(named && pieces.Contains(t.gameObject) && (t.parent == null || t.parent.gameObject.activeInHierarchy))) return;
         string what = Describe(t.gameObject);
+        if (what.Length == 0 && named && pieces.Contains(t.gameObject)) what = active ? " shown" : " off";
         if (what.Length > 0) sb.Append(path).Append(':').Append(what).Append('\n');
+        if (!active) return;
         for (int i = 0; i < t.childCount; i++)
         {
             Transform c = t.GetChild(i);
-            Walk(c, path + "/" + c.name, sb, false);
+            Walk(c, path + "/" + c.name, sb, named);
         }
     }
 

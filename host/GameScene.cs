@@ -4,11 +4,11 @@ using EZCameraShake;
 using UnityEngine;
 using UnityEngine.UI;
 
-// Scene 2: the station and its stages. World units: the camera shows x -2.8..2.8, y -5..5; the ship
-// sits at y -3.5 (the line an obstacle must not reach), obstacles fall from y 6.
+// Scene 2: the station and its stages. World units: the camera shows x -2.8..2.8, y -5..5; obstacles
+// fall from y 6 in the line of fire of the ship at y -4 (no script moves it) and must not reach y -3.
 public static class GameScene
 {
-    const float ShipY = -3.5f;
+    const float ShipY = -4f;
     static GameObject markers;
 
     public static void Build()
@@ -16,15 +16,15 @@ public static class GameScene
         GameObject[] kept = Persistent.Build();
         var order = new List<GameObject>();
 
-        GameObject camera = Kit.Root("Main Camera");
+        GameObject camera = Kit.Root("MainCamera");
         camera.AddComponent<CameraShaker>();
         GameHost.Mark(camera);
         order.Add(camera);
 
         markers = Kit.Root("Markers");
-        Transform bulletTop = Marker("BulletTop", 3f, 6.5f), bulletBottom = Marker("BulletBottom", 0f, -6f);
-        Transform shipLine = Marker("ShipLine", 0f, ShipY), rigidLine = Marker("RigidLine", 0f, 0f);
-        Transform fallTop = Marker("FallTop", 0f, 8f), fallBottom = Marker("FallBottom", 0f, -6.5f);
+        Transform bulletTop = Marker("BulletTop", 2.8f, 5.5f), bulletBottom = Marker("BulletBottom", 0f, -6f);
+        Transform shipLine = Marker("ShipLine", 0f, -3f), rigidLine = Marker("RigidLine", 0f, -1f);
+        Transform fallTop = Marker("FallTop", 0f, 7f), fallBottom = Marker("FallBottom", 0f, -6f);
         order.Add(markers);
 
         // ---- station UI (no Awake of their own but LobyUI's) ----
@@ -34,7 +34,7 @@ public static class GameScene
         order.Add(Ui<PassiveSkillUIManager>().gameObject);
         order.Add(Ui<UnitSkillUIManager>().gameObject);
         UnitEquipUIManager unitEquipUI = Ui<UnitEquipUIManager>();
-        Kit.Set(unitEquipUI, "newUnitSlotPanel", Kit.Obj("newUnitSlotPanel", unitEquipUI.gameObject, false));
+        Kit.Set(unitEquipUI, "newUnitSlotPanel", Kit.Piece("newUnitSlotPanel", unitEquipUI.gameObject, false));
         order.Add(unitEquipUI.gameObject);
         order.Add(Ui<GameUIManager>().gameObject);
         order.Add(Ui<AdUIManager>().gameObject);
@@ -55,17 +55,17 @@ public static class GameScene
         player.transform.position = new Vector3(0f, ShipY, 0f);
         PlayerGun gun = player.AddComponent<PlayerGun>();
         Animator body = player.AddComponent<Animator>();
-        Circle(player, 0.4f, false);
+        Circle(player, 0.5f, true);
         SpriteRenderer booster = Kit.Obj("Booster", player, 0f, ShipY - 0.5f).AddComponent<SpriteRenderer>();
         var spawns = new Transform[3];
         var pools = new Transform[3];
         GameObject bulletPools = Kit.Root("PlayerBulletPools");
         for (int i = 0; i < 3; i++)
         {
-            spawns[i] = Kit.Obj("BulletSpawn" + i, player, 0f, ShipY + 0.6f).transform;
+            spawns[i] = Kit.Obj("BulletSpawn" + i, player, 0f, ShipY + 0.5f).transform;
             GameObject pool = Kit.Obj("PlayerBulletPool" + i, bulletPools);
             pools[i] = pool.transform;
-            for (int j = 0; j < 15; j++)
+            for (int j = 0; j < 8; j++)
             {
                 GameObject b = Bullet<PlayerBullet>("PlayerBullet", pool, false, bulletTop, bulletBottom);
                 Kit.Set(b.GetComponent<PlayerBullet>(), "speed", 10f);
@@ -79,7 +79,7 @@ public static class GameScene
         order.Add(hitEffects);
         GameObject unitPool = Kit.Root("UnitPool");
         GameObject spawnPoints = Kit.Root("UnitSpawnPoints");
-        float[,] slot = { { -0.5f, -3.3f }, { 0.5f, -3.3f }, { -0.5f, -4.1f }, { 0.5f, -4.1f } };
+        float[,] slot = { { -0.35f, -3.6f }, { 0.35f, -3.6f }, { -0.35f, -4.3f }, { 0.35f, -4.3f } };
         for (int i = 0; i < 4; i++) Kit.Obj("UnitSpawnPoint" + i, spawnPoints, slot[i, 0], slot[i, 1]);
         Units(unitPool, hitEffects.transform, bulletTop, bulletBottom);
         GameObject rentPool = Kit.Root("RentUnitPool");
@@ -94,22 +94,21 @@ public static class GameScene
 
         // ---- obstacles, coins, effects, boss, meteors, background ----
         GameObject coins = Coins(player.transform);
-        GameObject explosions = SizedEffects("ExplosionPool", 4, 0.6f);
-        GameObject broken = SizedEffects("BrokenEffectPool", 4, 0.3f);
+        GameObject explosions = SizedEffects("ExplosionPool", 3, 0.5f);
+        GameObject broken = SizedEffects("BrokenEffectPool", 3, 0.5f);
         order.Add(coins);
         order.Add(explosions);
         order.Add(broken);
-        ObstacleScriptable[] kinds = new ObstacleScriptable[4];
-        float[] hp = { 1f, 2f, 3f, 4f }, radius = { 0.3f, 0.45f, 0.6f, 0.8f };
+        float[] hp = { 2f, 3f, 4f, 6f }, speed = { -1f, -1f, -0.8f, -0.7f }, radius = { 0.3f, 0.45f, 0.6f, 0.8f };
         GameObject obstaclePools = Kit.Root("ObstaclePools");
         var obstaclePoolTrs = new Transform[4];
         for (int s = 0; s < 4; s++)
         {
             var size = (ObstacleScriptable.physicalSize)s;
-            kinds[s] = Kind("Obstacle" + size, size, hp[s], -1f, shipLine, rigidLine);
+            ObstacleScriptable kind = Kind("Obstacle" + size, size, hp[s], speed[s], shipLine, rigidLine);
             GameObject pool = Kit.Obj("ObstaclePool" + size, obstaclePools);
             obstaclePoolTrs[s] = pool.transform;
-            for (int j = 0; j < 6; j++)
+            for (int j = 0; j < 4; j++)
             {
                 GameObject o = Kit.Obj("Obstacle" + size, pool, false);
                 o.tag = "Obstacle";
@@ -120,7 +119,7 @@ public static class GameScene
                 Kit.Set(co, "spriteRenderer", o.AddComponent<SpriteRenderer>());
                 Kit.Set(co, "textMesh", Kit.Obj("HpText", o).AddComponent<TextMesh>());
                 Kit.Set(co, "rb", o.GetComponent<Rigidbody2D>());
-                co.os = kinds[s];
+                co.os = kind;
                 co.explosionPoolTr = explosions.transform;
                 Kit.Set(co, "brokenEffectPoolTr", broken.transform);
                 co.coinPoolTr = coins.transform;
@@ -132,7 +131,7 @@ public static class GameScene
         GameObject last = Kit.Obj("LastObstacle", lastHolder, 0f, 6f, false);
         LastObstacle lastObstacle = last.AddComponent<LastObstacle>();
         Kit.Set(lastObstacle, "rb", Body(last, 0f));
-        Kit.Set(lastObstacle, "os", kinds[1]);
+        Kit.Set(lastObstacle, "os", Kind("LastObstacle", ObstacleScriptable.physicalSize.S, 0f, -1f, shipLine, rigidLine));
         order.Add(lastHolder);
 
         BossObstacle boss = Boss(shipLine, rigidLine);
@@ -142,33 +141,35 @@ public static class GameScene
         MeteorSpawner meteorSpawner = Kit.Make<MeteorSpawner>("MeteorSpawner", meteors);
         meteorSpawner.gameObject.SetActive(false);
         MeteorWarning warning = Kit.Obj("MeteorWarning", meteorSpawner.gameObject, 0f, 4f, false).AddComponent<MeteorWarning>();
-        Kit.Set(warning, "runTime", 2f);
+        GameHost.Mark(warning.gameObject);
+        Kit.Set(warning, "runTime", 1.5f);
         Kit.Set(warning, "playerTr", player.transform);
-        Meteor meteor = Falling<Meteor>("Meteor", meteorSpawner.gameObject, 0f, 6.5f, fallTop, fallBottom);
+        Meteor meteor = Falling<Meteor>("Meteor", meteorSpawner.gameObject, 0f, 6.5f, 400f, fallTop, fallBottom);
         Kit.Set(meteorSpawner, "warning", warning);
         Kit.Set(meteorSpawner, "meteor", meteor);
-        Kit.Set(meteorSpawner, "minShowTime", 8f);
-        Kit.Set(meteorSpawner, "maxShowTime", 15f);
+        Kit.Set(meteorSpawner, "minShowTime", 6f);
+        Kit.Set(meteorSpawner, "maxShowTime", 12f);
 
         BossSubPatternSpawner subSpawner = Kit.Make<BossSubPatternSpawner>("BossSubPatternSpawner", meteors);
         subSpawner.gameObject.SetActive(false);
-        var warnings = new BossSubPatternWarning[3];
-        var patterns = new BossSubPattern[3];
-        for (int i = 0; i < 3; i++)
+        var warnings = new BossSubPatternWarning[2];
+        var patterns = new BossSubPattern[2];
+        for (int i = 0; i < 2; i++)
         {
-            float x = -1.5f + 1.5f * i;
+            float x = i == 0 ? -1.8f : 1.8f;
             warnings[i] = Kit.Obj("SubPatternWarning" + i, subSpawner.gameObject, x, 4f, false).AddComponent<BossSubPatternWarning>();
-            Kit.Set(warnings[i], "runTime", 1.5f);
-            patterns[i] = Falling<BossSubPattern>("SubPattern" + i, subSpawner.gameObject, x, 6.5f, fallTop, fallBottom);
+            GameHost.Mark(warnings[i].gameObject);
+            Kit.Set(warnings[i], "runTime", 1f);
+            patterns[i] = Falling<BossSubPattern>("SubPattern" + i, subSpawner.gameObject, x, 6.5f, 300f, fallTop, fallBottom);
         }
         Kit.Set(subSpawner, "warnings", warnings);
         Kit.Set(subSpawner, "patterns", patterns);
-        Kit.Set(subSpawner, "minShowTime", 4f);
-        Kit.Set(subSpawner, "maxShowTime", 8f);
+        Kit.Set(subSpawner, "minShowTime", 3f);
+        Kit.Set(subSpawner, "maxShowTime", 6f);
         order.Add(meteors);
 
         ObstacleSpawner spawner = Kit.Make<ObstacleSpawner>("ObstacleSpawner");
-        Transform[] spawnAt = { Kit.Obj("SpawnPoint0", spawner.gameObject, -0.25f, 6f).transform, Kit.Obj("SpawnPoint1", spawner.gameObject, 0.25f, 6f).transform };
+        Transform[] spawnAt = { Kit.Obj("SpawnPoint", spawner.gameObject, 0f, 6f).transform };
         Kit.Set(spawner, "obstaclePoolTrs", obstaclePoolTrs);
         Kit.Set(spawner, "spawnPointTrs", spawnAt);
         Kit.Set(spawner, "coinPoolTr", coins.transform);
@@ -178,7 +179,7 @@ public static class GameScene
         Kit.Set(spawner, "meteorSpawner", meteorSpawner);
         Kit.Set(spawner, "bossSubPatternSpawner", subSpawner);
         Kit.Set(spawner, "fullWave", 5);
-        Kit.Set(spawner, "waveTime", 3f);
+        Kit.Set(spawner, "waveTime", 4f);
 
         GameObject station = Kit.Root("StationView");
         station.AddComponent<SpriteRenderer>();
@@ -274,7 +275,12 @@ public static class GameScene
     static GameObject Effects(string name, int count, float seconds, GameObject parent = null)
     {
         GameObject pool = parent == null ? Kit.Root(name) : Kit.Obj(name, parent);
-        for (int i = 0; i < count; i++) Kit.Obj(name.Replace("Pool", ""), pool, false).AddComponent<Effect>().seconds = seconds;
+        for (int i = 0; i < count; i++)
+        {
+            GameObject e = Kit.Obj(name.Replace("Pool", ""), pool, false);
+            e.AddComponent<Effect>().seconds = seconds;
+            GameHost.Mark(e);
+        }
         return pool;
     }
 
@@ -295,7 +301,7 @@ public static class GameScene
             Type k = kinds[i % kinds.Length];
             GameObject c = Kit.Obj(k.Name, pool, false);
             c.tag = "Coin";
-            Component coin = Kit.Add(c, k);
+            Component coin = c.AddComponent(k);
             Circle(c, 0.2f, true);
             Kit.Set(coin, "playerTr", player);
             Kit.Set(coin, "speed", 3f);
@@ -314,14 +320,14 @@ public static class GameScene
         return os;
     }
 
-    static T Falling<T>(string name, GameObject parent, float x, float y, Transform top, Transform bottom) where T : Component
+    static T Falling<T>(string name, GameObject parent, float x, float y, float speed, Transform top, Transform bottom) where T : Component
     {
         GameObject go = Kit.Obj(name, parent, x, y, false);
         go.tag = "Meteor";
         T c = go.AddComponent<T>();
         Kit.Set(c, "rb", Body(go, 0f));
         Circle(go, 0.4f, false);
-        Kit.Set(c, "speed", 300f);
+        Kit.Set(c, "speed", speed);
         Kit.Set(c, "maxPointTr", top);
         Kit.Set(c, "minPointTr", bottom);
         return c;
@@ -334,7 +340,7 @@ public static class GameScene
         GameObject go = Kit.Obj("Boss", holder, 0f, 7f, false);
         go.tag = "Boss";
         BossObstacle boss = go.AddComponent<BossObstacle>();
-        boss.os = Kind("BossObstacle", ObstacleScriptable.physicalSize.XL, 10f, -0.2f, line, rigid);
+        boss.os = Kind("BossObstacle", ObstacleScriptable.physicalSize.XL, 2f, -0.3f, line, rigid);
         Kit.Set(boss, "rb", Body(go, 0f));
         Kit.Set(boss, "coll", Circle(go, 1.2f, false));
         Kit.Set(boss, "virColl", Kit.Obj("VirtualCollider", go));
@@ -354,9 +360,10 @@ public static class GameScene
         var points = new Transform[6];
         for (int i = 0; i < 6; i++) points[i] = Kit.Obj("TinyExplosionPoint" + i, holder, i % 2 == 0 ? -0.6f : 0.6f, 0.6f * (i / 2 - 1)).transform;
         Kit.Set(boss, "tinyExplosionPosTr", points);
-        Kit.Set(boss, "tinyExplosionPoolTr", Effects("TinyExplosionPool", 6, 0.5f, holder).transform);
+        Kit.Set(boss, "tinyExplosionPoolTr", Effects("TinyExplosionPool", 4, 0.5f, holder).transform);
         GameObject huge = Kit.Obj("HugeExplosion", holder, false);
         huge.AddComponent<Effect>().seconds = 1.5f;
+        GameHost.Mark(huge);
         Kit.Set(boss, "hugeExplosionTr", huge.transform);
         return boss;
     }
@@ -367,7 +374,7 @@ public static class GameScene
         Unit<NormalUnitGun>("NormalUnitGun", pool, 10, p => Hitting<UnitNormalBullet>(p, hitEffects, top, bottom));
         GatlingGun gatling = Unit<GatlingGun>("GatlingGun", pool, 0, null);
         Kit.Set(gatling, "animator", gatling.gameObject.AddComponent<Animator>());
-        GameObject shooterGo = Kit.Obj("GatlingShooter", Kit.Children(gatling.gameObject)[2].gameObject, false);
+        GameObject shooterGo = Kit.Obj("GatlingShooter", gatling.transform.Find("BulletPool").gameObject, false);
         shooterGo.transform.localPosition = new Vector3(0f, 0.4f, 0f);
         GatlingShooter shooter = shooterGo.AddComponent<GatlingShooter>();
         Kit.Set(shooter, "animator", shooterGo.AddComponent<Animator>());
@@ -432,8 +439,8 @@ public static class GameScene
             Kit.Obj("CountText", cards[i]).AddComponent<Text>();
             Kit.Obj("Scrollbar", cards[i]).AddComponent<Image>();
             Kit.Obj("LvText", cards[i]).AddComponent<Text>();
-            Kit.Obj("LockImage", cards[i]).AddComponent<Image>();
-            signs[i] = Kit.Obj("EquipSign", cards[i], false);
+            Kit.Piece("LockImage", cards[i]).AddComponent<Image>();
+            signs[i] = Kit.Piece("EquipSign", cards[i], false);
         }
         Kit.Set(ui, "cards", cards);
         Kit.Set(equipUI, "cardAnimators", animators);
@@ -451,8 +458,8 @@ public static class GameScene
             Kit.Obj("CountText", cards[i]).AddComponent<Text>();
             Kit.Obj("Scrollbar", cards[i]).AddComponent<Image>();
             Kit.Obj("Text", Kit.Obj("LevelImage", cards[i])).AddComponent<Text>();
-            Kit.Obj("LockImage", cards[i]).AddComponent<Image>();
-            Kit.Obj("ArrowImage", cards[i], false).AddComponent<Image>();
+            Kit.Piece("LockImage", cards[i]).AddComponent<Image>();
+            Kit.Piece("ArrowImage", cards[i], false).AddComponent<Image>();
         }
         Kit.Set(ui, "cards", cards);
         return ui.gameObject;
@@ -487,8 +494,8 @@ public static class GameScene
     static GameObject Background()
     {
         BgMaker maker = Kit.Make<BgMaker>("BgMaker");
-        Kit.Set(maker, "minDecoShowTime", 5f);
-        Kit.Set(maker, "maxDecoShowTime", 15f);
+        Kit.Set(maker, "minDecoShowTime", 3f);
+        Kit.Set(maker, "maxDecoShowTime", 8f);
         var planets = new GameObject[2];
         for (int i = 0; i < 2; i++)
         {
@@ -497,7 +504,7 @@ public static class GameScene
             planets[i].AddComponent<SpriteRenderer>();
             GameHost.Mark(planets[i]);
             BgDecoMover mover = planets[i].AddComponent<BgDecoMover>();
-            Kit.Set(mover, "speed", 0.5f);
+            Kit.Set(mover, "speed", 1f);
             Kit.Set(mover, "startPosTr", Kit.Obj("PlanetStart" + i, maker.gameObject, x, 7f).transform);
             Kit.Set(mover, "finishPosTr", Kit.Obj("PlanetFinish" + i, maker.gameObject, x, -7f).transform);
         }

@@ -14,7 +14,8 @@ public static class Persistent
 
         GameObject sound = Kit.Root("SoundManager");
         SoundManager soundManager = sound.AddComponent<SoundManager>();
-        GameObject bgm = Kit.Obj("BgmPlayer", sound);
+        GameObject bgm = Kit.Piece("BgmPlayer", sound);
+        GameHost.Piece(esm);
         bgm.AddComponent<AudioSource>();
         Kit.Set(soundManager, "bgmPlayer", bgm);
         Kit.Set(soundManager, "esmPlayer", esm);
@@ -22,7 +23,7 @@ public static class Persistent
         GameObject option = Kit.Root("OptionManager");
         OptionManager optionManager = option.AddComponent<OptionManager>();
         Kit.Set(optionManager, "optionUI", Kit.Make<OptionUI>("OptionUI", option));
-        Kit.Set(optionManager, "creaditPanel", Kit.Obj("creaditPanel", option, false));
+        Kit.Set(optionManager, "creaditPanel", Kit.Piece("creaditPanel", option, false));
 
         Kit.Fill(esm, sound, option);
         return new[] { esm, sound, option };

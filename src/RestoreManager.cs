@@ -1,4 +1,5 @@
 using UnityEngine;
+using Percent.Event;
 
 /// <summary>
 /// Grants and records store purchases. isBought is false for a purchase restored from the store:
@@ -81,11 +82,18 @@ public class RestoreManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The billing stand-in owns no product, so there is nothing to hand to the OnBuy... calls.
+    /// Asks billing what is owned and records each pack again; product ids as ShopManager buys them.
     /// </summary>
     public void OnRestoreItems()
     {
-        Debug.Log("[restore] no purchases owned");
-        shopUI.PlaySpBuyPopUpTextAnim("No purchases to restore");
+        int[] owned = MySingleton<IapManager>.Instance.GetOwnedProducts();
+        foreach (int productId in owned)
+        {
+            if (productId == 0) OnBuyNoAds(false);
+            else if (productId == 1) OnBuySpaceshipPack(false);
+            else if (productId == 2) OnBuyLegendUnitPack(false);
+            else if (productId == 3) OnBuyLegendSpaceshipPack(false);
+        }
+        if (owned.Length == 0) shopUI.PlaySpBuyPopUpTextAnim("No purchases to restore");
     }
 }

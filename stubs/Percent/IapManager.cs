@@ -1,6 +1,6 @@
 // Stand-in for the studio SDK's billing (Percent.Event.IapManager, BoolEvent). No store is available here, so a
 // purchase cannot start: it writes a line and, as a native plugin reports it, sends ShowFailToBuyAnim to the
-// object named ShopManager; nothing is granted. Only a test's own AnswerPaidForTests(true) makes it answer paid,
+// object named ShopManager; nothing is granted, and a restore finds nothing owned. Only a test's own AnswerPaidForTests(true) makes it answer paid,
 // and then the purchase's event is invoked with true.
 using System;
 using UnityEngine;
@@ -15,6 +15,7 @@ namespace Percent.Event
     public class IapManager : MonoBehaviour
     {
         private static bool answerPaid;
+        private readonly System.Collections.Generic.List<int> owned = new System.Collections.Generic.List<int>();
 
         public static void AnswerPaidForTests(bool paid)
         {
@@ -26,6 +27,7 @@ namespace Percent.Event
             if (answerPaid)
             {
                 Console.WriteLine("[billing] buy " + productId + " paid");
+                owned.Add(productId);
                 onResult.Invoke(true);
                 return;
             }
@@ -33,6 +35,13 @@ namespace Percent.Event
             GameObject shop = GameObject.Find("ShopManager");
             if (shop != null)
                 shop.SendMessage("ShowFailToBuyAnim");
+        }
+
+        // The products this store says are owned: only what a paid purchase in this run bought.
+        public int[] GetOwnedProducts()
+        {
+            Console.WriteLine("[billing] restore: " + owned.Count + " owned");
+            return owned.ToArray();
         }
     }
 }

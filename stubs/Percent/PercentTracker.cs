@@ -1,5 +1,5 @@
 // Stand-in for the studio SDK's PercentTracker (Percent.Event), a component the managers add to themselves:
-// each trigger call writes one line, e.g. "[tracker] triggerInAppPurchase egtan_no_ads".
+// each trigger call writes one line, e.g. "[tracker] triggerSeeAdsReward".
 using System;
 using UnityEngine;
 
