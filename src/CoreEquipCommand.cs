@@ -40,7 +40,7 @@ public class CoreEquipCommand
             {
                 break;
             }
-            else if (CoreEquipManager.instance.coreSlotList[i] == -1)
+            else if (CoreEquipManager.instance.coreSlotList[i] == -1 && System.Array.IndexOf (CoreEquipManager.instance.coreSlotList, invenIndex) == -1)
             {
                 CoreEquipManager.instance.coreSlotList[i] = invenIndex;
                 PlayData.cores[CoreEquipManager.instance.coreSlotList[i]].Apply ();

@@ -1,0 +1,107 @@
+using Xunit;
+
+public class AircraftTests : HostTest
+{
+    [Fact]
+    public void OpeningACardShowsItAndEquippingItIsSavedAcrossARestart()
+    {
+        Seed(("AircraftLv2", 2), ("AircraftCount2", 1));
+        Station();
+        string card = Do("click AircraftEquipManager OnClickCard 2", "click AircraftEquipManager OnClickOpenCard 2", "show AircraftEquipUIManager");
+        Assert.Contains("cardPanelAnimator: state Open", card);
+        Assert.Contains("nameText: text \"LENTREE\"", card);
+        Assert.Contains("gradeText: text \"Normal\"", card);
+        Assert.Contains("countText: text \"1/3\"", card);
+        Assert.Contains("levelText: text \"Lv.2\"", card);
+        Assert.Contains("statTexts1: text \"8\"", card);
+        string equipped = Do("click AircraftEquipManager OnClickEquipButton", "show AircraftEquipUIManager", "show PassiveSkillUIManager");
+        Assert.Contains("cardPanelAnimator: state Close", equipped);
+        Assert.Contains("D</color></size> +Lv.8", equipped);
+        Assert.Equal(2, Saved("CurrentAircraft"));
+        Assert.Contains("state Close", Do("click AircraftEquipManager OnClickOpenCard 1", "click AircraftEquipManager OnClickQuitPanel",
+            "show AircraftEquipUIManager/cardPanelAnimator"));
+
+        Station();
+        Assert.Equal(2, AircraftEquipManager.instance.currentAircraftNum);
+        Assert.Contains("D</color></size> +Lv.8", Do("show PassiveSkillUIManager"));
+    }
+
+    [Fact]
+    public void EquipMovesSupportLevelsFromTheOldAircraftToTheNewAndTintsTheBooster()
+    {
+        Seed(("AircraftLv4", 1), ("AircraftLv2", 2), ("CurrentAircraft", 4));
+        Station();
+        Assert.Contains("S</color></size> +Lv.2", Do("show PassiveSkillUIManager"));
+        string s = Do("click AircraftEquipManager OnClickOpenCard 2", "click AircraftEquipManager OnClickEquipButton", "show PassiveSkillUIManager");
+        Assert.Contains("S</color></size> +Lv.0", s);
+        Assert.Contains("D</color></size> +Lv.8", s);
+        Assert.Equal(AircraftSpriteManager.instance.GetAircraftGradeColor((int)Aircraft.Grade.Normal),
+            GameHost.Find("Player/Booster").GetComponent<UnityEngine.SpriteRenderer>().color);
+        Assert.Contains("D</color></size> +Lv.0", Do("click AircraftEquipManager OnClickOpenCard 0", "click AircraftEquipManager OnClickEquipButton", "show PassiveSkillUIManager"));
+    }
+
+    [Fact]
+    public void AnAircraftWithFewerCoreSlotsReleasesTheCoresBeyondThem()
+    {
+        Seed(("CurrentAircraft", 4), ("CoreLv0", 1), ("CoreCount0", 1), ("CoreLv1", 1), ("CoreCount1", 1), ("CoreSlot0", 0), ("CoreSlot1", 1));
+        Station();
+        Assert.Contains("P</color></size> +Lv.3", Do("show PassiveSkillUIManager"));
+        string s = Do("click AircraftEquipManager OnClickOpenCard 1", "click AircraftEquipManager OnClickEquipButton",
+            "show CoreEquipUIManager", "show PassiveSkillUIManager", "show AircraftEquipUIManager");
+        Assert.Contains("slotImages0: sprite coreSprites0", s);
+        Assert.Contains("slotImages1: sprite noSlotSprite", s);
+        Assert.Contains("P</color></size> +Lv.1", s);
+        Assert.Contains("slotLockImages1: shown", s);
+        Assert.Equal(0, Saved("CoreSlot0"));
+        Assert.Equal(-1, Saved("CoreSlot1"));
+    }
+
+    [Fact]
+    public void ACopyLevelsTheAircraftWhenCountReachesMaxCount()
+    {
+        Station();
+        AircraftUpgradeManager.instance.UpgradeAircraft(1, 1);
+        string s = Do("show AircraftUpgradeUIManager/AircraftCard1");
+        Assert.Contains("CountText: text \"1/2\"", s);
+        Assert.Contains("LvText: text \"Lv.1\"", s);
+        Assert.Equal(1, Saved("AircraftLv1"));
+        AircraftUpgradeManager.instance.UpgradeAircraft(1, 1);
+        Assert.Contains("LvText: text \"Lv.2\"", Do("show AircraftUpgradeUIManager/AircraftCard1"));
+        Assert.Equal(2, Saved("AircraftLv1"));
+        Assert.Equal(1, Saved("AircraftCount1"));
+    }
+
+    [Fact]
+    public void CopiesBeyondMaxCountDoNotLevel()
+    {
+        Station();
+        AircraftUpgradeManager.instance.UpgradeAircraft(3, 2);
+        string s = Do("show AircraftUpgradeUIManager/AircraftCard3");
+        Assert.Contains("CountText: text \"2/1\"", s);
+        Assert.Contains("LvText: text \"Lv.0\"", s);
+    }
+
+    [Fact]
+    public void OnlyTheEquippedAircraftsLevelUpRaisesSupportLevels()
+    {
+        Seed(("AircraftLv2", 1), ("AircraftCount2", 1), ("AircraftLv3", 1), ("AircraftCount3", 1), ("CurrentAircraft", 2));
+        Station();
+        AircraftUpgradeManager.instance.UpgradeAircraft(2, 1);
+        AircraftUpgradeManager.instance.UpgradeAircraft(3, 1);
+        Assert.Equal(8, PlayData.playerDamageStat.supportLv);
+        Assert.Equal(0, PlayData.playerPushStat.supportLv);
+    }
+
+    [Fact]
+    public void TheGodAircraftsLevelIsTheSumOfAllLevelsOnceEveryLegendIsOwned()
+    {
+        Seed(("AircraftLv10", 1), ("AircraftLv11", 2), ("AircraftCount11", 1), ("AircraftLv5", 3));
+        Station();
+        Assert.Contains("LvText: text \"Lv.0\"", Do("show AircraftUpgradeUIManager/AircraftCard13"));
+        AircraftUpgradeManager.instance.UpgradeAircraft(12, 1);
+        Assert.Contains("LvText: text \"Lv.8\"", Do("show AircraftUpgradeUIManager/AircraftCard13"));
+        Assert.Equal(8, Saved("AircraftLv13"));
+        Assert.Equal(8, PlayData.aircrafts[13].damageLv);
+        Assert.Equal(1, PlayData.aircrafts[13].attackSpeedLv);
+    }
+}
