@@ -4,7 +4,6 @@ public class NormalGold : Coin
     {
         MoneyGetAnimManager.instance.DoGetNormalGoldAnim();
         // Integer division: stage 3 gives (150 + 45) / 10 = 19, fractional part dropped.
-        MoneyManager.instance.currentCoin += (150 + StageManager.instance.GetStage() * 15) / 10;
         MoneyManager.instance.PlusFullCoin((150 + StageManager.instance.GetStage() * 15) / 10);
         EsmPlayer.instance.DoGetGoldSound();
     }

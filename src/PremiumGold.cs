@@ -4,7 +4,6 @@ public class PremiumGold : Coin
     {
         MoneyGetAnimManager.instance.DoGetPreminumGoldAnim();
         // Twice the normal gold rate: stage 3 gives (150 + 45) / 5 = 39.
-        MoneyManager.instance.currentCoin += (150 + StageManager.instance.GetStage() * 15) / 5;
         MoneyManager.instance.PlusFullCoin((150 + StageManager.instance.GetStage() * 15) / 5);
         EsmPlayer.instance.DoGetGoldSound();
     }

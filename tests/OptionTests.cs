@@ -78,4 +78,17 @@ public class OptionTests : HostTest
         Assert.Equal(GameManager.State.Loby, GameManager.instance.state);
         Assert.Contains("state GoToLoby", Do("show ViewChanger"));
     }
+
+    [Fact]
+    public void LeavingMidStagePaysThePickedUpCoinsOnlyOnce()
+    {
+        Station();
+        Random.InitState(1);
+        Do("click GameManager OnClickStartButton", "wait 20");
+        int earned = MoneyManager.instance.fullCoin;
+        Assert.True(earned > 0);
+        Do("click OptionManager OnClickOpenPausePopUpButton", "click OptionManager OnClickGoToLobyButton", "wait 1");
+        Assert.Equal(earned, MoneyManager.instance.fullCoin);
+        Assert.Equal(earned, Saved("Coin"));
+    }
 }
