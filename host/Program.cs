@@ -1,5 +1,4 @@
 using System;
-using UnityEngine;
 
 // The start: builds scene 1, then takes typed commands, one a line, until quit, EOF or Application.Quit.
 public static class Program

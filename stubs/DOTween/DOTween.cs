@@ -125,8 +125,8 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled = true,
-            ScrambleMode scrambleMode = ScrambleMode.None, string scrambleChars = null)
+        public static Tweener DOText(this Text target, string endValue, float duration, bool richTextEnabled,
+            ScrambleMode scrambleMode, string scrambleChars)
         {
             Tweener t = new Tweener(target, endValue, duration);
             TweenRunner.Get().Add(t);

@@ -26,8 +26,6 @@ namespace UnityEngine
             Enter(name, true);
         }
 
-        public void ResetTrigger(string name) => parameters[name] = false;
-
         public void SetBool(string name, bool value)
         {
             parameters[name] = value;
@@ -40,7 +38,7 @@ namespace UnityEngine
 
         public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
 
-        public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity) => Enter(stateName, true);
+        public void Play(string stateName, int layer, float normalizedTime) => Enter(stateName, true);
 
         private void Enter(string name, bool isState)
         {
@@ -88,29 +86,18 @@ namespace UnityEngine
     public class TextMesh : Component
     {
         public string text { get; set; } = "";
-        public Color color { get; set; } = Color.white;
     }
 
     public class Canvas : Behaviour { }
 
     public class AudioClip : Object { }
 
-    // PlayOneShot writes "[sound] <clip>"; silent while the object is inactive, the source disabled or muted.
+    // PlayOneShot writes "[sound] <clip>"; silent while the object is inactive or the source disabled.
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
-        public bool loop { get; set; }
-        public bool mute { get; set; }
-        public float volume { get; set; } = 1f;
-        public bool isPlaying { get; private set; }
-
-        public void Play() => isPlaying = isActiveAndEnabled && clip != null;
-
-        public void Stop() => isPlaying = false;
-
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
+        public void PlayOneShot(AudioClip clip)
         {
-            if (!isActiveAndEnabled || mute || clip == null) return;
+            if (!isActiveAndEnabled || clip == null) return;
             Console.WriteLine("[sound] " + clip.name);
         }
     }

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Object, GameObject, Component, Transform, RectTransform,
-// Behaviour, MonoBehaviour with its coroutines, ScriptableObject, the inspector attributes and yield instructions.
+// Behaviour, MonoBehaviour with its coroutines, ScriptableObject, SerializeField and yield instructions.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -30,7 +30,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => !(o is null) && !o.destroyed;
         public override bool Equals(object o) => ReferenceEquals(this, o);
         public override int GetHashCode() => base.GetHashCode();
         public override string ToString() => name + " (" + GetType().FullName + ")";
@@ -40,8 +39,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool keep;
-
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name)
         {
@@ -91,7 +88,7 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             var list = new List<T>();
             Collect(transform, includeInactive, list);
@@ -106,17 +103,14 @@ namespace UnityEngine
         }
 
         // Sent to every script on an active object; Unity logs when nothing receives it.
-        public void SendMessage(string methodName) => Send(methodName, false, null);
-        public void SendMessage(string methodName, object value) => Send(methodName, true, value);
-
-        private void Send(string methodName, bool hasValue, object value)
+        public void SendMessage(string methodName)
         {
             if (!activeInHierarchy) return;
             bool received = false;
             foreach (Component c in components.ToArray())
             {
                 if (c is MonoBehaviour mb && !mb.destroyed)
-                    received |= EngineHost.Call(mb, methodName, hasValue, value);
+                    received |= EngineHost.Call(mb, methodName, false, null);
             }
             if (!received) Console.WriteLine("SendMessage " + methodName + " has no receiver!");
         }
@@ -134,18 +128,12 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
-        public string tag { get => gameObject.tag; set => gameObject.tag = value; }
         public bool CompareTag(string t) => gameObject.CompareTag(t);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
-        public void SendMessage(string methodName) => gameObject.SendMessage(methodName);
-        public void SendMessage(string methodName, object value) => gameObject.SendMessage(methodName, value);
     }
 
     // Positions only add up the parents' positions: rotation and scale do not move children.
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTr;
         internal readonly List<Transform> children = new List<Transform>();
@@ -160,13 +148,9 @@ namespace UnityEngine
             set => localPosition = parentTr is null ? value : value - parentTr.position;
         }
 
-        public Vector3 eulerAngles
-        {
-            get => parentTr is null ? localEulerAngles : parentTr.eulerAngles + localEulerAngles;
-            set => localEulerAngles = parentTr is null ? value : value - parentTr.eulerAngles;
-        }
+        public Vector3 eulerAngles => parentTr is null ? localEulerAngles : parentTr.eulerAngles + localEulerAngles;
 
-        public Transform parent { get => parentTr; set => SetParent(value); }
+        public Transform parent => parentTr;
         public int childCount => children.Count;
 
         public void SetParent(Transform p) => SetParent(p, true);
@@ -196,8 +180,6 @@ namespace UnityEngine
         }
 
         public void Rotate(Vector3 eulers) => localEulerAngles += eulers;
-
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 
     // anchoredPosition is the local position's x and y (anchors and pivot are not modelled).
@@ -261,18 +243,10 @@ namespace UnityEngine
         public void StopCoroutine(string methodName) =>
             EngineHost.running.FindAll(c => c.owner == (object)this && c.method == methodName).ForEach(EngineHost.Finish);
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine is not null && routine.owner == (object)this) EngineHost.Finish(routine);
-        }
-
         public void StopAllCoroutines() => EngineHost.running.FindAll(c => c.owner == (object)this).ForEach(EngineHost.Finish);
     }
 
-    public class ScriptableObject : Object
-    {
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)Activator.CreateInstance(typeof(T), true);
-    }
+    public class ScriptableObject : Object { }
 
     public class YieldInstruction { }
 
@@ -299,26 +273,9 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public sealed class AsyncOperation : YieldInstruction
-    {
-        public bool isDone { get; internal set; }
-    }
+    public sealed class AsyncOperation : YieldInstruction { }
+
 
     [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HeaderAttribute : Attribute
-    {
-        public HeaderAttribute(string header) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class RangeAttribute : Attribute
-    {
-        public RangeAttribute(float min, float max) { }
-    }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
 }

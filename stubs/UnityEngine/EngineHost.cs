@@ -439,8 +439,8 @@ namespace UnityEngine
                 }
                 else
                 {
-                    SendPhysics(a.gameObject, "OnCollisionEnter2D", new Collision2D(b, a));
-                    SendPhysics(b.gameObject, "OnCollisionEnter2D", new Collision2D(a, b));
+                    SendPhysics(a.gameObject, "OnCollisionEnter2D", new Collision2D(b));
+                    SendPhysics(b.gameObject, "OnCollisionEnter2D", new Collision2D(a));
                 }
             }
         }

@@ -65,8 +65,6 @@ namespace UnityEngine
         internal readonly int id = ++count;
 
         public bool isTrigger { get; set; }
-        public Vector2 offset { get; set; }
-        public Rigidbody2D attachedRigidbody => GetComponent<Rigidbody2D>();
     }
 
     // The radius grows with the larger of the object's own |localScale.x| and |localScale.y|.
@@ -76,7 +74,7 @@ namespace UnityEngine
 
         internal bool Overlaps(CircleCollider2D o)
         {
-            Vector2 d = (Vector2)transform.position + offset - ((Vector2)o.transform.position + o.offset);
+            Vector2 d = (Vector2)transform.position - (Vector2)o.transform.position;
             float r = Radius + o.Radius;
             return d.sqrMagnitude < r * r;
         }
@@ -86,16 +84,12 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        internal Collision2D(Collider2D other, Collider2D own)
+        internal Collision2D(Collider2D other)
         {
             collider = other;
-            otherCollider = own;
         }
 
         public Collider2D collider { get; }
-        public Collider2D otherCollider { get; }
         public GameObject gameObject => collider.gameObject;
-        public Transform transform => collider.transform;
-        public Rigidbody2D rigidbody => collider.attachedRigidbody;
     }
 }

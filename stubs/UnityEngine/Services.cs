@@ -9,18 +9,14 @@ namespace UnityEngine
 {
     public static class Time
     {
-        public static float time => (float)EngineHost.time;
         public static float timeScale { get; set; } = 1f;
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float deltaTime => fixedDeltaTime * timeScale;
-        public static int frameCount => EngineHost.frameCount;
     }
 
     public static class Debug
     {
         public static void Log(object message) => Console.WriteLine(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Log(message);
-        public static void LogError(object message) => Log(message);
     }
 
     public static class Application
@@ -33,10 +29,9 @@ namespace UnityEngine
     public static class Screen
     {
         public static int width => 1080;
-        public static int height => 1920;
     }
 
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32 }
+    public enum KeyCode { Escape = 27 }
 
     public static class Input
     {
@@ -77,18 +72,7 @@ namespace UnityEngine
         public static bool HasKey(string key) => Data.ContainsKey(key);
         public static int GetInt(string key, int defaultValue = 0) =>
             Get(key, "i") is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-        public static float GetFloat(string key, float defaultValue = 0f) =>
-            Get(key, "f") is string s ? float.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
-        public static string GetString(string key, string defaultValue = "") => Get(key, "s") ?? defaultValue;
         public static void SetInt(string key, int value) => Set(key, "i", value.ToString(CultureInfo.InvariantCulture));
-        public static void SetFloat(string key, float value) => Set(key, "f", value.ToString("R", CultureInfo.InvariantCulture));
-        public static void SetString(string key, string value) => Set(key, "s", value.Replace('\n', ' '));
-
-        public static void DeleteKey(string key)
-        {
-            Data.Remove(key);
-            Save();
-        }
 
         public static void DeleteAll()
         {

@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UI and events (UnityEngine.UI, UnityEngine.Events): Text, Image, Button,
-// UnityEvent and UnityAction.
+// UnityEvent<T0> and UnityAction<T0>.
 using System.Collections.Generic;
 
 namespace UnityEngine.UI
@@ -31,29 +31,12 @@ namespace UnityEngine.UI
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
-
     public delegate void UnityAction<T0>(T0 arg0);
-
-    public class UnityEvent
-    {
-        private readonly List<UnityAction> calls = new List<UnityAction>();
-        public void AddListener(UnityAction call) => calls.Add(call);
-        public void RemoveListener(UnityAction call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
-
-        public void Invoke()
-        {
-            foreach (UnityAction c in calls.ToArray()) c();
-        }
-    }
 
     public class UnityEvent<T0>
     {
         private readonly List<UnityAction<T0>> calls = new List<UnityAction<T0>>();
         public void AddListener(UnityAction<T0> call) => calls.Add(call);
-        public void RemoveListener(UnityAction<T0> call) => calls.Remove(call);
-        public void RemoveAllListeners() => calls.Clear();
 
         public void Invoke(T0 arg0)
         {
