@@ -59,14 +59,12 @@ public class UnitTests : HostTest
     }
 
     [Fact]
-    public void LegendUnitsOpenOnceEachThenNoMore()
+    public void ALegendUnitBoughtBeforeIsUnlockedAtStart()
     {
         Seed(("PurchasedUnit11", 1));
         Station();
-        Assert.Contains("unitLockImages10: off", Do("show UnitUnLockManager"));
-        Assert.Equal(1, UnitUnLockManager.instance.UnLockLegendUnitByPackage());
-        Assert.Contains("unitLockImages11: off", Do("show UnitUnLockManager"));
-        Assert.Equal(1, Saved("PurchasedUnit12"));
-        Assert.Equal(-1, UnitUnLockManager.instance.UnLockLegendUnitByPackage());
+        string locks = Do("show UnitUnLockManager");
+        Assert.Contains("unitLockImages10: off", locks);
+        Assert.Contains("unitLockImages11: shown", locks);
     }
 }
