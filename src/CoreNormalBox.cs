@@ -6,6 +6,12 @@ using UnityEngine;
 /// </summary>
 public class CoreNormalBox : CoreBox
 {
+    /// <summary>
+    /// A roll of 0 to 99 below legendRoll gives a Legend core, below epicRoll an Epic one.
+    /// </summary>
+    protected int legendRoll = 2;
+    protected int epicRoll = 17;
+
     public CoreNormalBox()
     {
         boxType = BoxGrade.Normal;
@@ -19,11 +25,11 @@ public class CoreNormalBox : CoreBox
         int normal = (int)CoreTypeCount.Normal;
         int epic = (int)CoreTypeCount.Epic;
         int roll = Random.Range(0, 100);
-        if (roll < 2)
+        if (roll < legendRoll)
         {
             return Random.Range(normal + epic, normal + epic + (int)CoreTypeCount.Legend);
         }
-        if (roll < 17)
+        if (roll < epicRoll)
         {
             return Random.Range(normal, normal + epic);
         }

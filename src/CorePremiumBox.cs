@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// One draw for crystals, with better grades and more copies than the coin box.
 /// </summary>
-public class CorePremiumBox : CoreBox
+public class CorePremiumBox : CoreNormalBox
 {
     public CorePremiumBox()
     {
@@ -11,22 +11,8 @@ public class CorePremiumBox : CoreBox
         name = "Premium Core Box";
         chance = 1;
         price = 100;
-    }
-
-    public override int DoGetCha()
-    {
-        int normal = (int)CoreTypeCount.Normal;
-        int epic = (int)CoreTypeCount.Epic;
-        int roll = Random.Range(0, 100);
-        if (roll < 10)
-        {
-            return Random.Range(normal + epic, normal + epic + (int)CoreTypeCount.Legend);
-        }
-        if (roll < 50)
-        {
-            return Random.Range(normal, normal + epic);
-        }
-        return Random.Range(0, normal);
+        legendRoll = 10;
+        epicRoll = 50;
     }
 
     public override int GetCoreCount(Core.Grade grade)
