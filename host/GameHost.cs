@@ -31,6 +31,7 @@ public static class GameHost
     public static void Start()
     {
         quit = false;
+        Buttons.Clear();
         marked.Clear();
         pieces.Clear();
         EngineHost.Reset();
@@ -103,38 +104,17 @@ public static class GameHost
         }
     }
 
-    // As Unity's Button: the public method on whichever component of the object has it.
+    // As Unity's Button: presses the scene's button wired to that call.
     static void Click(string objectName, string method, string arg)
     {
-        GameObject go = Find(objectName);
-        if (go == null) throw new ArgumentException("no object " + objectName);
-        foreach (Component c in go.GetComponents<Component>())
+        try
         {
-            foreach (MethodInfo m in c.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance))
-            {
-                ParameterInfo[] ps = m.GetParameters();
-                if (m.Name != method || ps.Length != (arg == null ? 0 : 1)) continue;
-                object[] args = arg == null ? new object[0] : new[] { Convert(arg, ps[0].ParameterType) };
-                try
-                {
-                    m.Invoke(c, args);
-                }
-                catch (TargetInvocationException e)
-                {
-                    Console.WriteLine("error: " + Describe(e.InnerException));
-                }
-                return;
-            }
+            Buttons.Press(objectName, method, arg);
         }
-        throw new ArgumentException("no public method " + method + (arg == null ? "()" : "(arg)") + " on " + objectName);
-    }
-
-    static object Convert(string s, Type t)
-    {
-        if (t == typeof(bool)) return s == "1" || s.Equals("true", StringComparison.OrdinalIgnoreCase);
-        if (t.IsEnum) return int.TryParse(s, out int n) ? Enum.ToObject(t, n) : Enum.Parse(t, s);
-        if (t == typeof(string)) return s;
-        return System.Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
+        catch (TargetInvocationException e)
+        {
+            Console.WriteLine("error: " + Describe(e.InnerException));
+        }
     }
 
     // By name ("A" or "A/B/C"), active first; else an object holding a component of that class.

@@ -36,7 +36,10 @@ public static class GameScene
         UnitEquipUIManager unitEquipUI = Ui<UnitEquipUIManager>();
         Kit.Set(unitEquipUI, "newUnitSlotPanel", Kit.Piece("newUnitSlotPanel", unitEquipUI.gameObject, false));
         order.Add(unitEquipUI.gameObject);
-        order.Add(Ui<GameUIManager>().gameObject);
+        // The station's option button is the option menu's own, which OptionUI holds.
+        GameUIManager gameUI = Ui<GameUIManager>();
+        Kit.Set(gameUI, "optionButton", Kit.Field(Kit.Script<OptionUI>(), "optionButton"));
+        order.Add(gameUI.gameObject);
         order.Add(Ui<AdUIManager>().gameObject);
         order.Add(Ui<RentUIManager>().gameObject);
         ShopUI shopUI = Ui<ShopUI>();
@@ -226,6 +229,116 @@ public static class GameScene
         order.Remove(player);
         Persistent.Activate(kept);
         Kit.Activate(order.ToArray());
+        WireButtons(gameUI, shopUI);
+    }
+
+    // The buttons of the station, the shop and the stage's result panels.
+    static void WireButtons(GameUIManager gameUI, ShopUI shopUI)
+    {
+        OptionManager option = Kit.Script<OptionManager>();
+        GameManager game = Kit.Script<GameManager>();
+        Buttons.Under(game.gameObject, game, "OnClickStartButton");
+        Buttons.On(Kit.Field(gameUI, "pauseButton"), option, "OnClickOpenPausePopUpButton");
+        Buttons.On(Kit.Field(gameUI, "goToLobyButtonInOption"), option, "OnClickGoToLobyButton");
+        AdUIManager adUI = Kit.Script<AdUIManager>();
+        Buttons.On(Kit.Field(adUI, "failAdButton"), game, "OnClickAdButton", 0);
+        Buttons.On(Kit.Field(adUI, "successAdButton"), game, "OnClickAdButton", 1);
+        GameObject fail = Kit.Field(gameUI, "failPanelAnimator"), success = Kit.Field(gameUI, "successPanelAnimator");
+        Buttons.New(fail, game, "OnClickGoToStationButton", 0);
+        Buttons.Under(fail, game, "OnClickRetryButton");
+        Buttons.New(success, game, "OnClickGoToStationButton", 1);
+        Buttons.Under(success, game, "OnClickNextStageButton");
+        TitleScene.WireEscape(Kit.Script<AndroidEscapeManager>());
+
+        RentManager rent = Kit.Script<RentManager>();
+        GameObject rentButton = Kit.Field(Kit.Script<RentUIManager>(), "rentButton");
+        Buttons.On(rentButton, rent, "OnClickUnitRentPanelButton");
+        Buttons.Under(rentButton, rent, "OnClickUnitRentButton", "OnClickCloseUnitRentPanelButton");
+
+        LobyUI loby = Kit.Script<LobyUI>();
+        for (int i = 0; i < 5; i++) Buttons.On(Kit.Field(loby, "buttomButtons", i), loby, "ShowPanelInLoby", i);
+        Buttons.Under(loby.gameObject, loby, "OpenRatingPanel");
+        Buttons.Under(Kit.Field(loby, "ratingPopUpPanelAnimator"), loby, "CloseRatingPanel");
+
+        // Held buttons: pressing and releasing call a pair.
+        PassiveSkillManager passive = Kit.Script<PassiveSkillManager>();
+        for (int i = 0; i < 3; i++) Hold(Kit.Field(Kit.Script<PassiveSkillUIManager>(), "passiveButtonImages", i), passive, "OnClickPlayerUpgrade", "OffClickPlayerUpgradeButton", i);
+        UnitSkillManager unitSkill = Kit.Script<UnitSkillManager>();
+        for (int i = 0; i < 11; i++) Hold(Kit.Field(Kit.Script<UnitSkillUIManager>(), "unitButtonImages", i), unitSkill, "OnClickUnitUpgrade", "OffClickUnitUpgradeButton", i);
+        SpManager sp = Kit.Script<SpManager>();
+        SpUIManager spUI = Kit.Script<SpUIManager>();
+        Hold(Kit.Field(spUI, "resetButtonImage"), sp, "OnClickOpenResetSpPopUpButton", "OffClickOpenResetSpPopUpButton");
+        Buttons.On(Kit.Field(spUI, "resetSpButton"), sp, "OnClickResetSpButton");
+        Buttons.On(Kit.Field(spUI, "noAdsResetSpButton"), sp, "OnClickResetSpButton");
+        Buttons.Under(Kit.Field(spUI, "spResetPopUpAniamtor"), sp, "OnClickCloseResetSpPopUpButton");
+
+        // Unit equip buttons lie under the unit's lock image, aircraft and core cards under their own.
+        UnitEquipManager equip = Kit.Script<UnitEquipManager>();
+        UnitEquipUIManager equipUI = Kit.Script<UnitEquipUIManager>();
+        for (int i = 0; i < 12; i++)
+        {
+            Hold(Kit.Field(equipUI, "unitEquipButtonImages", i), equip, "OnClickEquipButton", "OffClickEquipButton", i,
+                Kit.Field(Kit.Script<UnitUnLockManager>(), "unitLockImages", i));
+        }
+        for (int i = 0; i < 4; i++) Buttons.On(Kit.Field(equipUI, "slotImages", i), equip, "OnClickSlotButton", i);
+        Buttons.Under(Kit.Field(equipUI, "newUnitSlotPanel"), equip, "OnClickQuitNewUnitSlotPanel");
+
+        AircraftEquipManager aircraft = Kit.Script<AircraftEquipManager>();
+        AircraftEquipUIManager aircraftUI = Kit.Script<AircraftEquipUIManager>();
+        for (int i = 0; i < 14; i++)
+        {
+            GameObject card = Kit.Field(Kit.Script<AircraftUpgradeUIManager>(), "cards", i);
+            Hold(card, aircraft, "OnClickCard", "OnClickOpenCard", i, card.transform.Find("LockImage").gameObject);
+        }
+        Buttons.Under(Kit.Field(aircraftUI, "cardPanelAnimator"), aircraft, "OnClickEquipButton", "OnClickQuitPanel");
+
+        CoreEquipManager core = Kit.Script<CoreEquipManager>();
+        CoreEquipUIManager coreUI = Kit.Script<CoreEquipUIManager>();
+        for (int i = 0; i < 28; i++)
+        {
+            GameObject card = Kit.Field(Kit.Script<CoreUpgradeUIManager>(), "cards", i);
+            Buttons.On(card, core, "OnClickCoreCard", i, card.transform.Find("LockImage").gameObject);
+        }
+        for (int i = 0; i < 5; i++) Buttons.On(Kit.Field(coreUI, "slotImages", i), core, "OnClickSlotButton", i, Kit.Field(aircraftUI, "slotLockImages", i));
+        GameObject corePanel = Kit.Field(coreUI, "cardPanelAnimator");
+        Buttons.Under(corePanel, core, "OnClickEquipButton", "OnClickQuitPanel");
+        Buttons.Under(corePanel, Kit.Script<CoreUpgradeManager>(), "UpgradeCore");
+
+        ShopManager shop = Kit.Script<ShopManager>();
+        Buttons.Under(shopUI.gameObject, shop, "OnClickOpenAircraftGetChaPopUp", "OnClickOpenGoldAircraftGetChaPopUp", "OnClickBuyAdCrystalBox",
+            "OnClickBuyNormalCrystalBox", "OnClickBuyRareCrystalBox", "OnClickBuyEpicCrystalBox", "OnClickBuyLegendCrystalBox",
+            "OnClickBuyGodCrystalBox", "OnClickRestoreButton");
+        for (int i = 0; i < 4; i++) Buttons.New(shopUI.gameObject, shop, "OnClickOpenCoreGetchaPopUp", i);
+        for (int i = 0; i < 3; i++) Buttons.New(shopUI.gameObject, shop, "OpenGoldBuyPopUp", i);
+        Buttons.New(shopUI.gameObject, shop, "OnClickShowSpBuyPanelButton", 1);
+        string[] packs = { "OnClickBuyNoAds", "OnClickBuySpaceshipPack", "OnClickBuyLegendUnitPack", "OnClickBuyLegendSpaceshipPack" };
+        for (int i = 0; i < 4; i++) Buttons.On(Kit.Field(shopUI, "buyPackButtons", i), shop, packs[i]);
+        // Each popup and result panel holds the buttons that close it or go on.
+        string[][] panels =
+        {
+            new[] { "aircraftBuyPopUpAnimator", "OnClickBuyAircraftBox", "OnClickCloseAircraftGetChaPopUp" },
+            new[] { "aircraftGetChaResultAnimator", "OnClickCloseAircraftGetChaResult" },
+            new[] { "goldAircraftBuyPopUpAnimator", "OnClickBuyGoldAircraftBox", "OnClickCloseGoldAircraftGetChaPopUp" },
+            new[] { "coreBuyPopUpAnimator", "OnClickBuyCoreBoxButton", "OnClickCloseCorePopUp" },
+            new[] { "coreGetChaResultAnimator", "OnClickRetryGetChaPanel" },
+            new[] { "goldBuyPopUpAnimator", "BuyGold", "CloseGoldBuyPopUp" },
+            new[] { "noAdsAnimator", "OnClickNoAdsResultPanel" },
+            new[] { "spaceshipPackAnimator", "OnClickAircraftX3ResultPanel" },
+            new[] { "spaceshipResultAnimator", "OnClickRetryAircraftX3Package" },
+            new[] { "legendUnitPackAnimator", "OnClickLegendUnitResultPanel" },
+            new[] { "legendUnitResultAnimator", "OnClickRetryLegendUnitPackage" },
+            new[] { "legendSpaceshipPackAnimator", "OnClickLegendAircraftResultPanel" },
+            new[] { "legendSpaceshipResultAnimator", "OnClickRetryLegendAircraftPackage" },
+            new[] { "spBuyPopUpAnimator", "OnClickBuySpButton" },
+        };
+        foreach (string[] p in panels) Buttons.Under(Kit.Field(shopUI, p[0]), shop, p[1..]);
+        Buttons.New(Kit.Field(shopUI, "spBuyPopUpAnimator"), shop, "OnClickShowSpBuyPanelButton", 0);
+    }
+
+    static void Hold(GameObject button, Component target, string press, string release, int? arg = null, GameObject cover = null)
+    {
+        Buttons.On(button, target, press, arg, cover);
+        Buttons.On(button, target, release, arg, cover);
     }
 
     static Transform Marker(string name, float x, float y) => Kit.Obj(name, markers, x, y).transform;

@@ -22,10 +22,18 @@ public static class Persistent
 
         GameObject option = Kit.Root("OptionManager");
         OptionManager optionManager = option.AddComponent<OptionManager>();
-        Kit.Set(optionManager, "optionUI", Kit.Make<OptionUI>("OptionUI", option));
-        Kit.Set(optionManager, "creaditPanel", Kit.Piece("creaditPanel", option, false));
+        OptionUI optionUI = Kit.Make<OptionUI>("OptionUI", option);
+        Kit.Set(optionManager, "optionUI", optionUI);
+        GameObject creaditPanel = Kit.Piece("creaditPanel", option, false);
+        Kit.Set(optionManager, "creaditPanel", creaditPanel);
 
         Kit.Fill(esm, sound, option);
+        Buttons.On(Kit.Field(optionUI, "optionButton"), optionManager, "OnClickOpenOptionPopUpButton");
+        Buttons.On(Kit.Field(optionUI, "bgmButtonImage"), optionManager, "OnClickBgmMuteButton");
+        Buttons.On(Kit.Field(optionUI, "esmButtonImage"), optionManager, "OnClickEsmMuteButton");
+        Buttons.Under(Kit.Field(optionUI, "optionPopUpAnimator"), optionManager, "OnClickClosePopUpButton", "OnClickYoutubeButton",
+            "OnClickPercentButton", "OnClickFacebookButton", "OnClickOpenCreaditButton");
+        Buttons.Under(creaditPanel, optionManager, "OnClickCloseCreaditButton");
         return new[] { esm, sound, option };
     }
 

@@ -24,7 +24,16 @@ public static class TitleScene
         escape.AddComponent<AndroidEscapeManager>();
 
         Kit.Fill(main, escape);
+        Buttons.Under(main, mainManager, "OnClickStartButton", "OnClickPolicy");
+        Buttons.On(Kit.Field(mainUI, "youtubeButton"), mainManager, "OnClickYoutubeButton");
+        Buttons.On(Kit.Field(mainUI, "percentButton"), mainManager, "OnClickPercentButton");
+        Buttons.On(Kit.Field(mainUI, "facebookButton"), mainManager, "OnClickFacebookButton");
+        WireEscape(escape.GetComponent<AndroidEscapeManager>());
         Persistent.Activate(kept);
         Kit.Activate(main, escape);
     }
+
+    // The quit dialog's buttons, in both scenes.
+    public static void WireEscape(AndroidEscapeManager escape) =>
+        Buttons.Under(Kit.Field(escape, "escapePopUpAnimator"), escape, "OnClickQuitButton", "OnClickNoQuitButton");
 }

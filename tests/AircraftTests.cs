@@ -18,7 +18,7 @@ public class AircraftTests : HostTest
         Assert.Contains("cardPanelAnimator: state Close", equipped);
         Assert.Contains("D</color></size> +Lv.8", equipped);
         Assert.Equal(2, Saved("CurrentAircraft"));
-        Assert.Contains("state Close", Do("click AircraftEquipManager OnClickOpenCard 1", "click AircraftEquipManager OnClickQuitPanel",
+        Assert.Contains("state Close", Do("click AircraftEquipManager OnClickOpenCard 0", "click AircraftEquipManager OnClickQuitPanel",
             "show AircraftEquipUIManager/cardPanelAnimator"));
 
         Station();
@@ -43,7 +43,7 @@ public class AircraftTests : HostTest
     [Fact]
     public void AnAircraftWithFewerCoreSlotsReleasesTheCoresBeyondThem()
     {
-        Seed(("CurrentAircraft", 4), ("CoreLv0", 1), ("CoreCount0", 1), ("CoreLv1", 1), ("CoreCount1", 1), ("CoreSlot0", 0), ("CoreSlot1", 1));
+        Seed(("CurrentAircraft", 4), ("AircraftLv1", 1), ("CoreLv0", 1), ("CoreCount0", 1), ("CoreLv1", 1), ("CoreCount1", 1), ("CoreSlot0", 0), ("CoreSlot1", 1));
         Station();
         Assert.Contains("P</color></size> +Lv.3", Do("show PassiveSkillUIManager"));
         string s = Do("click AircraftEquipManager OnClickOpenCard 1", "click AircraftEquipManager OnClickEquipButton",

@@ -43,6 +43,7 @@ public class OptionTests : HostTest
     public void PauseStopsTimeMuteSwitchesPlayersOffAndIsSavedAcrossARestart()
     {
         Station();
+        Do("click GameManager OnClickStartButton");
         Assert.Contains("state Open", Do("click OptionManager OnClickOpenPausePopUpButton", "show OptionManager"));
         Assert.Equal(0f, Time.timeScale);
         Assert.Contains("creaditPanel: shown", Do("click OptionManager OnClickOpenCreaditButton", "show OptionManager"));

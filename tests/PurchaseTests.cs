@@ -112,7 +112,7 @@ public class PurchaseTests : StageRunTest
     }
 
     [Fact]
-    public void LegendUnitPackUnlocksUnits11And12OnceEachThenNothing()
+    public void LegendUnitPackUnlocksOneLegendUnitAndIsThenSoldOut()
     {
         Station();
         IapManager.AnswerPaidForTests(true);
@@ -122,15 +122,10 @@ public class PurchaseTests : StageRunTest
         Assert.Equal(unit == "BlackHole" ? (1, -1) : (-1, 1), (Saved("PurchasedUnit11"), Saved("PurchasedUnit12")));
         Assert.Equal((10000, 500, 1), (Saved("Coin"), Saved("Cash"), Saved("Pack3")));
         Assert.Contains("soldOutPanel2: shown", first);
-        string second = Do("click ShopManager OnClickBuyLegendUnitPack", "click ShopManager OnClickLegendUnitResultPanel", "show ShopUI");
-        Assert.Equal(unit == "BlackHole" ? "Sun" : "BlackHole", Text(second, "legendUnitPackResultNameText"));
-        Assert.Equal((1, 1), (Saved("PurchasedUnit11"), Saved("PurchasedUnit12")));
-        Assert.Equal((20000, 1000), (Saved("Coin"), Saved("Cash")));
-        Do("click ShopManager OnClickBuyLegendUnitPack");
-        Assert.Equal((20000, 1000), (Saved("Coin"), Saved("Cash")));
-        string locks = Do("show UnitUnLockManager");
-        Assert.Contains("unitLockImages10: off", locks);
-        Assert.Contains("unitLockImages11: off", locks);
+        Assert.Contains("buyPackButtons2: button off", first);
+        Assert.Contains("refused", Do("click ShopManager OnClickBuyLegendUnitPack"));
+        Assert.Equal((10000, 500), (Saved("Coin"), Saved("Cash")));
+        Assert.Contains(unit == "BlackHole" ? "unitLockImages10: off" : "unitLockImages11: off", Do("show UnitUnLockManager"));
     }
 
     [Fact]
