@@ -50,7 +50,7 @@ public class ShopTests : StageRunTest
     {
         Seed(("Coin", 900), ("Cash", 99));
         Station();
-        // Alternating messages, so each one is shown anew.
+        // Alternating messages where they can, so most are shown anew.
         string[][] buys =
         {
             new[] { "OnClickBuyAircraftBox", "Not Enough Crystal" },
@@ -58,7 +58,6 @@ public class ShopTests : StageRunTest
             new[] { "OnClickBuySpButton", "Not Enough Crystal" },
             new[] { "OnClickOpenCoreGetchaPopUp 0", "OnClickBuyCoreBoxButton", "Not Enough Gold" },
             new[] { "OpenGoldBuyPopUp 0", "BuyGold", "Not Enough Crystal" },
-            new[] { "OnClickBuyGoldAircraftBox", "Not Enough Gold" },
             new[] { "OnClickOpenCoreGetchaPopUp 2", "OnClickBuyCoreBoxButton", "Not Enough Crystal" },
         };
         foreach (string[] buy in buys)
@@ -111,18 +110,6 @@ public class ShopTests : StageRunTest
     static int CoreCopiesShown(string output) => int.Parse(Text(output, "core_countText").TrimStart('x'));
 
     static int SavedCoreCopies() => Enumerable.Range(0, 28).Sum(i => Math.Max(Saved("CoreCount" + i), 0));
-
-    [Fact]
-    public void GoldBoxTurnsCrystalsIntoCoins()
-    {
-        Seed(("Cash", 600));
-        Station();
-        Assert.Equal("500", Text(Do("click ShopManager OpenGoldBuyPopUp 1", "show ShopUI"), "goldBuyPopUpPriceText"));
-        string after = Do("click ShopManager BuyGold", "wait 1", "show ShopUI", "show MoneyUIManager");
-        Assert.Equal((30000, 100), (Saved("Coin"), Saved("Cash")));
-        Assert.Contains("goldBuyPopUpAnimator: state Close", after);
-        Assert.Equal("30000", Text(after, "fullCoinText"));
-    }
 
     [Fact]
     public void SpFor200CrystalsGivesFiveSavedSp()

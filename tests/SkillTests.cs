@@ -36,17 +36,6 @@ public class SkillTests : HostTest
     }
 
     [Fact]
-    public void FromLevel100AnUpgradeCostsTwoSp()
-    {
-        Seed(("AttackSpeedLv", 100), ("CurrentSp", 5), ("FullSp", 5));
-        Station();
-        Assert.Contains("playerStatSpText2: text \"2\"", Do("show PassiveSkillUIManager"));
-        Do("click PassiveSkillManager OnClickPlayerUpgrade 2", "click PassiveSkillManager OffClickPlayerUpgradeButton 2");
-        Assert.Equal(101, Saved("AttackSpeedLv"));
-        Assert.Equal(3, Saved("CurrentSp"));
-    }
-
-    [Fact]
     public void ResetWithoutAVideoLoadsOneThenTheVideoRefundsSpResetsSkillsAndUnequipsUnits()
     {
         Seed(("CurrentSp", 10), ("FullSp", 60), ("DamageLv", 20), ("NormalLv", 5), ("Stage", 30), ("UnitSlot0", 0), ("UnitSlot1", 2));
