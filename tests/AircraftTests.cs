@@ -1,3 +1,4 @@
+using Percent.Event;
 using Xunit;
 
 public class AircraftTests : HostTest
@@ -56,52 +57,52 @@ public class AircraftTests : HostTest
         Assert.Equal(-1, Saved("CoreSlot1"));
     }
 
-    [Fact]
-    public void ACopyLevelsTheAircraftWhenCountReachesMaxCount()
+    // One crystal draw (300) in the open aircraft popup; the seed picks the aircraft (SpaceCraftBox.DoGetCha).
+    void Draw(int seed)
     {
-        Station();
-        AircraftUpgradeManager.instance.UpgradeAircraft(1, 1);
-        string s = Do("show AircraftUpgradeUIManager/AircraftCard1");
-        Assert.Contains("CountText: text \"1/2\"", s);
-        Assert.Contains("LvText: text \"Lv.1\"", s);
-        Assert.Equal(1, Saved("AircraftLv1"));
-        AircraftUpgradeManager.instance.UpgradeAircraft(1, 1);
-        Assert.Contains("LvText: text \"Lv.2\"", Do("show AircraftUpgradeUIManager/AircraftCard1"));
-        Assert.Equal(2, Saved("AircraftLv1"));
-        Assert.Equal(1, Saved("AircraftCount1"));
+        UnityEngine.Random.InitState(seed);
+        Do("click ShopManager OnClickBuyAircraftBox", "click ShopManager OnClickCloseAircraftGetChaResult");
     }
 
     [Fact]
-    public void CopiesBeyondMaxCountDoNotLevel()
+    public void ADrawLevelsTheAircraftOnlyWhenItsCountReachesMaxCount()
     {
+        Seed(("Cash", 600), ("AircraftLv1", 1), ("AircraftCount1", 1), ("AircraftCount3", 2));
         Station();
-        AircraftUpgradeManager.instance.UpgradeAircraft(3, 2);
-        string s = Do("show AircraftUpgradeUIManager/AircraftCard3");
-        Assert.Contains("CountText: text \"2/1\"", s);
+        Do("click ShopManager OnClickOpenAircraftGetChaPopUp");
+        Draw(8);
+        string s = Do("show AircraftUpgradeUIManager/AircraftCard1");
+        Assert.Contains("CountText: text \"1/3\"", s);
+        Assert.Contains("LvText: text \"Lv.2\"", s);
+        Assert.Equal((2, 1, 300), (Saved("AircraftLv1"), Saved("AircraftCount1"), Saved("Cash")));
+        Draw(0);
+        s = Do("show AircraftUpgradeUIManager/AircraftCard3");
+        Assert.Contains("CountText: text \"3/1\"", s);
         Assert.Contains("LvText: text \"Lv.0\"", s);
     }
 
     [Fact]
     public void OnlyTheEquippedAircraftsLevelUpRaisesSupportLevels()
     {
-        Seed(("AircraftLv2", 1), ("AircraftCount2", 1), ("AircraftLv3", 1), ("AircraftCount3", 1), ("CurrentAircraft", 2));
+        Seed(("Cash", 600), ("AircraftLv2", 1), ("AircraftCount2", 1), ("AircraftLv3", 1), ("AircraftCount3", 1), ("CurrentAircraft", 2));
         Station();
-        AircraftUpgradeManager.instance.UpgradeAircraft(2, 1);
-        AircraftUpgradeManager.instance.UpgradeAircraft(3, 1);
-        Assert.Equal(8, PlayData.playerDamageStat.supportLv);
-        Assert.Equal(0, PlayData.playerPushStat.supportLv);
+        Do("click ShopManager OnClickOpenAircraftGetChaPopUp");
+        Draw(2);
+        Draw(0);
+        Assert.Equal((8, 0, 2), (PlayData.playerDamageStat.supportLv, PlayData.playerPushStat.supportLv, Saved("AircraftLv3")));
     }
 
     [Fact]
     public void TheGodAircraftsLevelIsTheSumOfAllLevelsOnceEveryLegendIsOwned()
     {
-        Seed(("AircraftLv10", 1), ("AircraftLv11", 2), ("AircraftCount11", 1), ("AircraftLv5", 3));
+        Seed(("AircraftLv10", 1), ("AircraftCount10", 1), ("AircraftLv11", 2), ("AircraftCount11", 1), ("AircraftLv5", 3), ("AircraftCount5", 1));
         Station();
         Assert.Contains("LvText: text \"Lv.0\"", Do("show AircraftUpgradeUIManager/AircraftCard13"));
-        AircraftUpgradeManager.instance.UpgradeAircraft(12, 1);
+        IapManager.AnswerPaidForTests(true);
+        UnityEngine.Random.InitState(0);
+        Do("click ShopManager OnClickBuyLegendSpaceshipPack");
         Assert.Contains("LvText: text \"Lv.8\"", Do("show AircraftUpgradeUIManager/AircraftCard13"));
-        Assert.Equal(8, Saved("AircraftLv13"));
-        Assert.Equal(8, PlayData.aircrafts[13].damageLv);
-        Assert.Equal(1, PlayData.aircrafts[13].attackSpeedLv);
+        Assert.Equal((1, 8), (Saved("AircraftLv12"), Saved("AircraftLv13")));
+        Assert.Equal((8, 1), (PlayData.aircrafts[13].damageLv, PlayData.aircrafts[13].attackSpeedLv));
     }
 }
