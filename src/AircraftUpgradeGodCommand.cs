@@ -17,6 +17,15 @@ public class AircraftUpgradeGodCommand
             newLv += PlayData.aircrafts[i].lv;
         }
 
+        // An equipped God's change reaches the support levels, as AircraftUpgradeCommand does for the
+        // others; at start the equip manager is not up yet and adds the whole levels itself.
+        if (AircraftEquipManager.instance != null && AircraftEquipManager.instance.currentAircraftNum == PlayData.aircrafts.Length - 1)
+        {
+            PlayData.playerAttackSpeedStat.supportLv += newLv / 5 - PlayData.aircrafts[PlayData.aircrafts.Length - 1].attackSpeedLv;
+            PlayData.playerDamageStat.supportLv += newLv - PlayData.aircrafts[PlayData.aircrafts.Length - 1].damageLv;
+            PlayData.playerPushStat.supportLv += newLv - PlayData.aircrafts[PlayData.aircrafts.Length - 1].pushLv;
+        }
+
         PlayData.aircrafts[PlayData.aircrafts.Length - 1].lv = newLv;
         PlayData.aircrafts[PlayData.aircrafts.Length - 1].attackSpeedLv = newLv / 5;
         PlayData.aircrafts[PlayData.aircrafts.Length - 1].damageLv = newLv;

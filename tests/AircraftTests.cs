@@ -105,4 +105,22 @@ public class AircraftTests : HostTest
         Assert.Equal((1, 8), (Saved("AircraftLv12"), Saved("AircraftLv13")));
         Assert.Equal((8, 1), (PlayData.aircrafts[13].damageLv, PlayData.aircrafts[13].attackSpeedLv));
     }
+
+    [Fact]
+    public void AnEquippedGodsRiseReachesSupportLevelsSoEquippingAnotherLeavesThemAsBefore()
+    {
+        Seed(("Cash", 300), ("AircraftLv5", 10), ("AircraftCount5", 1), ("AircraftLv10", 1), ("AircraftCount10", 1),
+            ("AircraftLv11", 1), ("AircraftCount11", 1), ("AircraftLv12", 1), ("AircraftCount12", 1), ("CurrentAircraft", 13));
+        Station();
+        Assert.Contains("D</color></size> +Lv.14", Do("show PassiveSkillUIManager"));
+        Do("click ShopManager OnClickOpenAircraftGetChaPopUp");
+        Draw(58);
+        string s = Do("show PassiveSkillUIManager");
+        Assert.Contains("D</color></size> +Lv.15", s);
+        Assert.Contains("S</color></size> +Lv.3", s);
+        s = Do("click AircraftEquipManager OnClickOpenCard 0", "click AircraftEquipManager OnClickEquipButton", "show PassiveSkillUIManager");
+        Assert.Contains("D</color></size> +Lv.0", s);
+        Assert.Contains("P</color></size> +Lv.0", s);
+        Assert.Contains("S</color></size> +Lv.0", s);
+    }
 }
