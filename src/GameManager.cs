@@ -206,6 +206,7 @@ public class GameManager : MonoBehaviour
         MoneyManager.instance.ResetCurrentMoney();
         playRatio = 0;
         gameUIManager.ShowOptionButton();
+        OptionManager.instance.ActivateOptionButton();
         EsmPlayer.instance.DoClosePopUpSound();
 
         //InStage UI

@@ -164,7 +164,7 @@ public class StageTests : StageRunTest
         Assert.Contains("failAdButton: button off", Do("show AdUIManager"));
         Assert.DoesNotContain("[ads] rewarded", Do("click GameManager OnClickAdButton 0", "click GameManager OnClickAdButton 0"));
         Assert.Equal(saved, Saved("Coin"));
-        Do("click GameManager OnClickGoToStationButton 0", "wait 2");
+        Assert.Contains("optionButton: button on", Do("click GameManager OnClickGoToStationButton 0", "wait 2", "show OptionManager"));
         Assert.Equal(saved + 3 * coin, Saved("Coin"));
     }
 
