@@ -75,6 +75,7 @@ public class ObstacleSpawner : MonoBehaviour
             isAllSpawned = true;
             return;
         }
+        StopCoroutine(nameof(RunWaves));
         StartCoroutine(nameof(RunWaves));
     }
 

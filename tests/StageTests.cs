@@ -132,7 +132,7 @@ public class StageTests : StageRunTest
     }
 
     [Fact]
-    public void FailPaysByPlayRatioOnRetryAndRetryClearsTheField()
+    public void FailPaysByPlayRatioOnRetryAndRetryClearsTheFieldAndRunsTheWavesOnce()
     {
         Seed(("Stage", 99));
         StartStage();
@@ -144,12 +144,14 @@ public class StageTests : StageRunTest
         Assert.Equal(3 * coin, Number(fail, "failPanel_plusCoinText"));
         Assert.Contains("[ads] interstitial loaded", fail);
         Assert.Equal(saved, Math.Max(Saved("Coin"), 0));
-        string retry = Do("click GameManager OnClickRetryButton", "show ObstaclePools");
+        string retry = Do("click GameManager OnClickRetryButton", "click GameManager OnClickRetryButton", "show ObstaclePools");
         Assert.Equal(saved + coin, Saved("Coin"));
         // Only the new first wave is on the field, up at the spawn point.
         foreach (Match m in Regex.Matches(retry, @"at \(-?[\d.]+, (-?[\d.]+)\)"))
             Assert.True(float.Parse(m.Groups[1].Value, System.Globalization.CultureInfo.InvariantCulture) > 5f, retry);
         Assert.Contains("state Close", Do("show GameUIManager/failPanelAnimator"));
+        // Tapped twice, the next wave still comes once: one obstacle up at the spawn point.
+        Assert.Single(Regex.Matches(Do("wait 4.1", "show ObstaclePools"), @"at \(-?[\d.]+, 5\.\d+\)"));
     }
 
     [Fact]
