@@ -93,6 +93,13 @@ public class RestoreManager : MonoBehaviour
             else if (productId == 1) OnBuySpaceshipPack(false);
             else if (productId == 2) OnBuyLegendUnitPack(false);
             else if (productId == 3) OnBuyLegendSpaceshipPack(false);
+            // Recorded as its purchase records it: package key saved, panel sold out, buy button off.
+            if (productId <= 3)
+            {
+                DataLoader.Save(((DataLoader.Package)productId).ToString(), true);
+                shopUI.ShowSoldOutPanel(productId, true);
+                shopUI.InActivateBuyPackButton(productId);
+            }
         }
         if (owned.Length == 0) shopUI.PlaySpBuyPopUpTextAnim("No purchases to restore");
     }

@@ -145,14 +145,18 @@ public class PurchaseTests : StageRunTest
     }
 
     [Fact]
-    public void RestoreOfAnOwnedPackRecordsItWithoutGrantingAgain()
+    public void RestoreAfterAReinstallRecordsEachOwnedPackAtOnceWithoutGrantingAgain()
     {
         Station();
         IapManager.AnswerPaidForTests(true);
-        Do("click ShopManager OnClickBuyNoAds");
-        Assert.Equal(100, Saved("Cash"));
-        Do("click ShopManager OnClickRestoreButton");
-        Assert.Equal((100, 1), (Saved("Cash"), Saved("Pack1")));
+        Do("click ShopManager OnClickBuyNoAds", "click ShopManager OnClickBuySpaceshipPack");
+        System.IO.File.Delete(save); // reinstalled: the save is gone, the store still owns both packs
+        Station();
+        string shop = Do("click ShopManager OnClickRestoreButton", "show ShopUI");
+        Assert.Contains("[billing] restore: 2 owned", shop);
+        Assert.Equal((1, 1, -1, -1), (Saved("Pack1"), Saved("Pack2"), Saved("Cash"), Saved("Coin")));
         Assert.True(AdManager.instance.isNoAds);
+        foreach (string s in new[] { "soldOutPanel0: shown", "soldOutPanel1: shown", "buyPackButtons0: button off", "buyPackButtons1: button off" })
+            Assert.Contains(s, shop);
     }
 }
