@@ -34,8 +34,8 @@ public class CoreEquipCommand
         // unused even if they are empty.
         for (int i = 0; i < AircraftEquipManager.instance.GetCoreSlotCount (); i++)
         {
-            // Stopping at the first slot that already holds this core keeps one core from being
-            // applied twice.
+            // A slot already holding this core ends the search; the empty-slot check below keeps
+            // one core from being applied twice, whichever slot holds it.
             if (CoreEquipManager.instance.coreSlotList[i] == invenIndex)
             {
                 break;
