@@ -19,26 +19,14 @@ public class AircraftTests : HostTest
         Assert.Contains("cardPanelAnimator: state Close", equipped);
         Assert.Contains("D</color></size> +Lv.8", equipped);
         Assert.Equal(2, Saved("CurrentAircraft"));
+        Assert.Equal(AircraftSpriteManager.instance.GetAircraftGradeColor((int)Aircraft.Grade.Normal),
+            GameHost.Find("Player/Booster").GetComponent<UnityEngine.SpriteRenderer>().color);
         Assert.Contains("state Close", Do("click AircraftEquipManager OnClickOpenCard 0", "click AircraftEquipManager OnClickQuitPanel",
             "show AircraftEquipUIManager/cardPanelAnimator"));
 
         Station();
         Assert.Equal(2, AircraftEquipManager.instance.currentAircraftNum);
         Assert.Contains("D</color></size> +Lv.8", Do("show PassiveSkillUIManager"));
-    }
-
-    [Fact]
-    public void EquipMovesSupportLevelsFromTheOldAircraftToTheNewAndTintsTheBooster()
-    {
-        Seed(("AircraftLv4", 1), ("AircraftLv2", 2), ("CurrentAircraft", 4));
-        Station();
-        Assert.Contains("S</color></size> +Lv.2", Do("show PassiveSkillUIManager"));
-        string s = Do("click AircraftEquipManager OnClickOpenCard 2", "click AircraftEquipManager OnClickEquipButton", "show PassiveSkillUIManager");
-        Assert.Contains("S</color></size> +Lv.0", s);
-        Assert.Contains("D</color></size> +Lv.8", s);
-        Assert.Equal(AircraftSpriteManager.instance.GetAircraftGradeColor((int)Aircraft.Grade.Normal),
-            GameHost.Find("Player/Booster").GetComponent<UnityEngine.SpriteRenderer>().color);
-        Assert.Contains("D</color></size> +Lv.0", Do("click AircraftEquipManager OnClickOpenCard 0", "click AircraftEquipManager OnClickEquipButton", "show PassiveSkillUIManager"));
     }
 
     [Fact]

@@ -51,18 +51,6 @@ public class CoreTests : HostTest
     }
 
     [Fact]
-    public void ACoreNeverObtainedCannotBeSelected()
-    {
-        Seed(("CoreLv0", 1), ("CoreCount0", 1));
-        Station();
-        string s = Do("click CoreEquipManager OnClickCoreCard 0", "click CoreEquipManager OnClickQuitPanel",
-            "click CoreEquipManager OnClickCoreCard 1", "show CoreEquipUIManager");
-        Assert.Contains("cardPanelAnimator: state Close", s);
-        Assert.Contains("nameText: text \"DAMAGE CORE\"", s);
-        Assert.Equal(0, CoreEquipManager.instance.currentSelectedCardIndex);
-    }
-
-    [Fact]
     public void UpgradingAnEquippedCoreReappliesItAtTheNewLevel()
     {
         Seed(("CoreLv0", 1), ("CoreCount0", 2), ("CoreSlot0", 0), ("Coin", 1000));

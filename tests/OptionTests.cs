@@ -69,26 +69,17 @@ public class OptionTests : HostTest
     }
 
     [Fact]
-    public void GoingToTheStationFromThePausedStageResumesTimeAndReturnsToTheLobby()
-    {
-        Station();
-        Do("click GameManager OnClickStartButton", "wait 1", "click OptionManager OnClickOpenPausePopUpButton");
-        Assert.Equal(GameManager.State.None, GameManager.instance.state);
-        Do("click OptionManager OnClickGoToLobyButton", "wait 1");
-        Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(GameManager.State.Loby, GameManager.instance.state);
-        Assert.Contains("state GoToLoby", Do("show ViewChanger"));
-    }
-
-    [Fact]
-    public void LeavingMidStagePaysThePickedUpCoinsOnlyOnce()
+    public void LeavingThePausedStageResumesTimeReturnsToTheStationAndPaysPickedUpCoinsOnce()
     {
         Station();
         Random.InitState(1);
         Do("click GameManager OnClickStartButton", "wait 20");
         int earned = MoneyManager.instance.fullCoin;
         Assert.True(earned > 0);
-        Do("click OptionManager OnClickOpenPausePopUpButton", "click OptionManager OnClickGoToLobyButton", "wait 1");
+        Do("click OptionManager OnClickOpenPausePopUpButton");
+        Assert.Equal(GameManager.State.None, GameManager.instance.state);
+        Assert.Contains("state GoToLoby", Do("click OptionManager OnClickGoToLobyButton", "wait 1", "show ViewChanger"));
+        Assert.Equal((1f, GameManager.State.Loby), (Time.timeScale, GameManager.instance.state));
         Assert.Equal(earned, MoneyManager.instance.fullCoin);
         Assert.Equal(earned, Saved("Coin"));
     }
