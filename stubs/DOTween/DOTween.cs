@@ -7,7 +7,8 @@ using UnityEngine.UI;
 
 namespace DG.Tweening
 {
-    public enum LoopType { Restart, Yoyo }
+    // Yoyo keeps DOTween's value, 1; a tween left at the default, 0, plays every loop forward.
+    public enum LoopType { Yoyo = 1 }
 
     public enum ScrambleMode { None }
 

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Animator (parameters, current state, and animation events
+// Stand-in for the Unity engine (UnityEngine): Animator (current state, and animation events
 // the host attaches in place of the clips), SpriteRenderer, Sprite, TextMesh, Canvas, AudioSource, AudioClip.
 using System;
 using System.Collections.Generic;
@@ -8,7 +8,6 @@ namespace UnityEngine
 {
     public class Animator : Behaviour
     {
-        private readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
         private readonly List<(string key, float seconds, string method)> events = new List<(string, float, string)>();
         internal readonly List<(double at, string method)> pending = new List<(double, string)>();
 
@@ -20,23 +19,15 @@ namespace UnityEngine
         // events still pending, as does deactivation.
         public void AddEvent(string stateOrTrigger, float seconds, string method) => events.Add((stateOrTrigger, seconds, method));
 
-        public void SetTrigger(string name)
-        {
-            parameters[name] = true;
-            Enter(name, true);
-        }
+        public void SetTrigger(string name) => Enter(name, true);
 
         public void SetBool(string name, bool value)
         {
-            parameters[name] = value;
             if (value) Enter(name, false);
         }
 
-        public bool GetBool(string name) => parameters.TryGetValue(name, out object v) && v is bool b && b;
-
-        public void SetInteger(string name, int value) => parameters[name] = value;
-
-        public int GetInteger(string name) => parameters.TryGetValue(name, out object v) && v is int i ? i : 0;
+        // No transitions are modelled, so an integer parameter changes nothing.
+        public void SetInteger(string name, int value) { }
 
         public void Play(string stateName, int layer, float normalizedTime) => Enter(stateName, true);
 

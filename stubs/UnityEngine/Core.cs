@@ -153,16 +153,14 @@ namespace UnityEngine
         public Transform parent => parentTr;
         public int childCount => children.Count;
 
-        public void SetParent(Transform p) => SetParent(p, true);
-
-        public void SetParent(Transform p, bool worldPositionStays)
+        public void SetParent(Transform p)
         {
             bool was = gameObject.activeInHierarchy;
             Vector3 world = position;
             parentTr?.children.Remove(this);
             parentTr = p;
             p?.children.Add(this);
-            if (worldPositionStays) position = world;
+            position = world;
             EngineHost.ActiveChanged(gameObject, was);
         }
 
@@ -248,17 +246,15 @@ namespace UnityEngine
 
     public class ScriptableObject : Object { }
 
-    public class YieldInstruction { }
-
-    public sealed class WaitForSeconds : YieldInstruction
+    public sealed class WaitForSeconds
     {
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
+    public sealed class WaitForFixedUpdate { }
 
-    public sealed class Coroutine : YieldInstruction
+    public sealed class Coroutine
     {
         internal enum Wait { Frame, Seconds, Fixed, Routine }
 
@@ -273,7 +269,7 @@ namespace UnityEngine
         internal bool done;
     }
 
-    public sealed class AsyncOperation : YieldInstruction { }
+    public sealed class AsyncOperation { }
 
 
     [AttributeUsage(AttributeTargets.Field)]

@@ -104,7 +104,6 @@ namespace UnityEngine
             time = 0;
             fixedSteps = 0;
             Time.timeScale = 1f;
-            Time.fixedDeltaTime = 0.02f;
             QuitRequested = false;
             PlayerPrefs.Forget();
         }

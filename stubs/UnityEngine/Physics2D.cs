@@ -7,7 +7,7 @@ namespace UnityEngine
 {
     public enum ForceMode2D { Force = 0, Impulse = 1 }
 
-    public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1, Static = 2 }
+    public enum RigidbodyType2D { Dynamic = 0, Kinematic = 1 }
 
     public class Rigidbody2D : Component
     {
@@ -22,14 +22,14 @@ namespace UnityEngine
 
         public Vector2 position { get => transform.position; set => transform.position = new Vector3(value.x, value.y, transform.position.z); }
 
-        public void AddForce(Vector2 f, ForceMode2D mode = ForceMode2D.Force)
+        public void AddForce(Vector2 f, ForceMode2D mode)
         {
             if (mode == ForceMode2D.Impulse) impulse += f;
             else force += f;
         }
 
         // The force is turned by the body's rotation about z.
-        public void AddRelativeForce(Vector2 relativeForce, ForceMode2D mode = ForceMode2D.Force)
+        public void AddRelativeForce(Vector2 relativeForce, ForceMode2D mode)
         {
             double a = transform.eulerAngles.z * Math.PI / 180.0;
             float c = (float)Math.Cos(a), s = (float)Math.Sin(a);
@@ -47,8 +47,7 @@ namespace UnityEngine
         {
             if (bodyType == RigidbodyType2D.Dynamic && !moving)
                 velocity += (new Vector2(0f, -9.81f) * gravityScale + force / mass) * dt + impulse / mass;
-            if (bodyType != RigidbodyType2D.Static)
-                position = moving ? moveTarget : position + velocity * dt;
+            position = moving ? moveTarget : position + velocity * dt;
             ClearPending();
         }
 

@@ -10,7 +10,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale { get; set; } = 1f;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime => 0.02f;
         public static float deltaTime => fixedDeltaTime * timeScale;
     }
 
@@ -73,12 +73,6 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue = 0) =>
             Get(key, "i") is string s ? int.Parse(s, CultureInfo.InvariantCulture) : defaultValue;
         public static void SetInt(string key, int value) => Set(key, "i", value.ToString(CultureInfo.InvariantCulture));
-
-        public static void DeleteAll()
-        {
-            Data.Clear();
-            Save();
-        }
 
         public static void Save()
         {
