@@ -132,6 +132,7 @@ public static class GameScene
 
         GameObject lastHolder = Kit.Root("LastObstacleHolder");
         GameObject last = Kit.Obj("LastObstacle", lastHolder, 0f, 6f, false);
+        GameHost.Mark(last);
         LastObstacle lastObstacle = last.AddComponent<LastObstacle>();
         Kit.Set(lastObstacle, "rb", Body(last, 0f));
         Kit.Set(lastObstacle, "os", Kind("LastObstacle", ObstacleScriptable.physicalSize.S, 0f, -1f, shipLine, rigidLine));
@@ -370,6 +371,7 @@ public static class GameScene
     static GameObject Bullet<T>(string name, GameObject pool, bool trigger, Transform top, Transform bottom) where T : UnitBullet
     {
         GameObject b = Kit.Obj(name, pool, false);
+        GameHost.Mark(b);
         T bullet = b.AddComponent<T>();
         Kit.Set(bullet, "rb", Body(b, 0f));
         Circle(b, 0.1f, trigger);

@@ -18,6 +18,7 @@ public class BossSubPattern : MonoBehaviour
 
     private void OnEnable()
     {
+        rb.velocity = Vector2.zero;
         // One-off force applied on enable, not every step.
         rb.AddForce(new Vector2(0, -speed), ForceMode2D.Force);
         rotSpeed = Random.Range(-360f, 360f);

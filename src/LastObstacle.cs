@@ -18,6 +18,7 @@ public class LastObstacle : MonoBehaviour
         rb.gravityScale = 0.0f;
         // The enable position is stored so OnDisable can put a pooled object back there.
         firstLocalPos = transform.localPosition;
+        rb.velocity = Vector2.zero;
         rb.AddForce(new Vector2(0, os.defaultVelocity * rb.mass), ForceMode2D.Impulse);
         StartCoroutine(nameof(CheckPosition));
         StartCoroutine(nameof(CheckGravity));

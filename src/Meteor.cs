@@ -18,6 +18,7 @@ public class Meteor : MonoBehaviour
 
     private void OnEnable()
     {
+        rb.velocity = Vector2.zero;
         // Pushed downward once on enable. speed is the force magnitude.
         rb.AddForce(new Vector2(0, -speed), ForceMode2D.Force);
         rotSpeed = Random.Range(-360f, 360f);

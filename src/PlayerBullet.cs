@@ -14,6 +14,7 @@ public class PlayerBullet : UnitBullet
     {
         damage = PlayData.playerDamageStat.GetTotalStat();
         rb.mass = PlayData.playerPushStat.GetTotalStat();
+        rb.velocity = Vector2.zero;
         rb.AddRelativeForce(Vector2.up * speed * rb.mass, ForceMode2D.Impulse);
 
         StartCoroutine("CheckBulletHeight");

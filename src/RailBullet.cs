@@ -15,6 +15,7 @@ public class RailBullet : UnitBullet
         damage = PlayData.railGunStat.GetDamage();
         speed = PlayData.railGunStat.defaultBulletSpeed;
         rb.mass = PlayData.railGunStat.GetPush();
+        rb.velocity = Vector2.zero;
         // Impulse is scaled by mass so launch velocity stays at speed whatever push value is set
         // as mass.
         rb.AddRelativeForce(Vector2.up * speed * rb.mass, ForceMode2D.Impulse);

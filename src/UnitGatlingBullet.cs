@@ -15,6 +15,7 @@ public class UnitGatlingBullet : UnitBullet
     {
         damage = PlayData.gatlingGunStat.GetDamage();
         speed = PlayData.gatlingGunStat.defaultBulletSpeed;
+        rb.velocity = Vector2.zero;
         // Force is not mass-scaled, so launch velocity depends on the Rigidbody2D mass set in the
         // scene.
         rb.AddRelativeForce(Vector2.up * speed, ForceMode2D.Impulse);

@@ -15,6 +15,7 @@ public class UnitNormalBullet : UnitBullet
     {
         damage =PlayData.normalGunStat.GetDamage();
         bulletSpeed = PlayData.normalGunStat.defaultBulletSpeed;
+        rb.velocity = Vector2.zero;
         rb.AddRelativeForce(Vector2.up * bulletSpeed, ForceMode2D.Impulse);
 
         StartCoroutine("CheckBulletHeight");

@@ -50,6 +50,16 @@ public class BossTests : StageRunTest
         float[] ys = seen.Select(i => Ys(frames[i], "MeteorSpawner/Meteor")[0]).ToArray();
         Assert.True(ys.Zip(ys.Skip(1), (a, b) => b < a).All(x => x));
         Assert.True(seen[^1] + 1 < frames.Length && !frames[seen[^1] + 1].Contains("Meteor: at"));
+        // The next meteor, the same one reused, falls no faster than the first.
+        Assert.Equal(8f, TopSpeeds(12, "Meteors/MeteorSpawner")[0], 3);
+    }
+
+    [Fact]
+    public void AReusedSubPatternFallsNoFasterThanAtFirst()
+    {
+        Seed(("Stage", 100));
+        StartStage();
+        Assert.Equal(6f, TopSpeeds(15, "Meteors/BossSubPatternSpawner")[0], 3);
     }
 
     [Fact]

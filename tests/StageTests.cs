@@ -46,6 +46,27 @@ public abstract class StageRunTest : HostTest
         return before;
     }
 
+    // Frame by frame for `seconds`: the fastest speed seen on the active bodies among each path's
+    // children, such as pooled bullets that are fired again and again.
+    protected float[] TopSpeeds(float seconds, params string[] paths)
+    {
+        var top = new float[paths.Length];
+        for (float t = 0; t < seconds; t += 0.02f)
+        {
+            Do("wait 0.02");
+            for (int p = 0; p < paths.Length; p++)
+            {
+                UnityEngine.Transform pool = GameHost.Find(paths[p]).transform;
+                for (int i = 0; i < pool.childCount; i++)
+                {
+                    UnityEngine.Rigidbody2D rb = pool.GetChild(i).GetComponent<UnityEngine.Rigidbody2D>();
+                    if (rb != null && rb.gameObject.activeInHierarchy) top[p] = Math.Max(top[p], Math.Abs(rb.velocity.y));
+                }
+            }
+        }
+        return top;
+    }
+
     protected string StartStage(int seed = 1)
     {
         Station();
@@ -69,6 +90,8 @@ public class StageTests : StageRunTest
         Assert.Contains("[sound] brokenObstacleClip", run);
         Assert.Contains("HpText: text", run);
         Assert.Contains("waveImage: fill 0.2", run);
+        // A reused bullet leaves at its own speed, not adding it to what it kept from its last flight.
+        Assert.Equal(10f, TopSpeeds(1, "PlayerBulletPools/PlayerBulletPool0")[0], 3);
         Until("GameUIManager", "Animator: state Open");
         // Coins picked up during the run pay into the balance at once.
         Assert.True(MoneyManager.instance.fullCoin > 0);
@@ -77,7 +100,7 @@ public class StageTests : StageRunTest
     [Fact]
     public void EquippedUnitsFireOnlyDuringAStage()
     {
-        Seed(("UnitSlot0", 0), ("UnitSlot1", 2));
+        Seed(("UnitSlot0", 0), ("UnitSlot1", 2), ("UnitSlot2", 1));
         Station();
         string station = Do("wait 5");
         Assert.DoesNotContain("turretShootClip", station);
@@ -85,6 +108,8 @@ public class StageTests : StageRunTest
         string stage = Do("click GameManager OnClickStartButton", "wait 10");
         Assert.Contains("[sound] turretShootClip", stage);
         Assert.Contains("[sound] railGunShootClip", stage);
+        float[] top = TopSpeeds(5, "UnitPool/NormalUnitGun/BulletPool", "UnitPool/RailGun/BulletPool", "GatlingShooter/BulletPool");
+        Assert.Equal(new[] { 10f, 15f, 10f }, top.Select(v => (float)Math.Round(v, 3)));
     }
 
     [Fact]
@@ -116,6 +141,11 @@ public class StageTests : StageRunTest
         Assert.Equal(cash, Saved("Cash"));
         Assert.Equal("2", Text(next, "stageText"));
         Assert.Contains(Text(next, "HpText"), new[] { "4", "6", "8", "12" });
+        // The last obstacle, that fell to the ship's line in stage 1, sets off at its own speed again.
+        UnityEngine.GameObject last = GameHost.Find("LastObstacleHolder/LastObstacle");
+        for (int i = 0; i < 2000 && !last.activeSelf; i++) Do("wait 0.02");
+        Do("wait 0.02");
+        Assert.Equal(-1f, last.GetComponent<UnityEngine.Rigidbody2D>().velocity.y, 3);
     }
 
     [Fact]

@@ -229,7 +229,8 @@ namespace UnityEngine
             Call(mb, "OnDisable", false, null);
         }
 
-        // Coroutines end, bodies lose their motion, animators drop their pending events.
+        // Coroutines end, bodies drop their pending forces but keep their velocity (as Unity's do),
+        // animators drop their pending events.
         private static void Deactivate(GameObject go)
         {
             foreach (Component c in go.components.ToArray())
@@ -239,11 +240,7 @@ namespace UnityEngine
                     mb.StopAllCoroutines();
                     Disable(mb);
                 }
-                else if (c is Rigidbody2D rb)
-                {
-                    rb.velocity = Vector2.zero;
-                    rb.ClearPending();
-                }
+                else if (c is Rigidbody2D rb) rb.ClearPending();
                 else if (c is Animator a) a.pending.Clear();
             }
             foreach (Transform t in go.transform.children.ToArray())
