@@ -28,6 +28,7 @@ public class AircraftEquipManager : MonoBehaviour
 		else if (instance != this)
 		{
 			Destroy(gameObject);
+			return;
 		}
 
 		DontDestroyOnLoad(gameObject);

@@ -23,6 +23,7 @@ public class CoreUpgradeManager : MonoBehaviour
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
         DontDestroyOnLoad(gameObject);
         Init();

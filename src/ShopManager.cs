@@ -111,8 +111,9 @@ public class ShopManager : MonoBehaviour
         else if (instance != this)
         {
             Destroy(gameObject);
+            return;
         }
-        // Init and the tracker setup below run on every Awake, after the singleton check.
+        // Init and the tracker setup below run only on the kept instance.
         DontDestroyOnLoad(gameObject);
 
         Init();
