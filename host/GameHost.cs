@@ -52,7 +52,7 @@ public static class GameHost
         ILGenerator il = dm.GetILGenerator();
         il.Emit(OpCodes.Call, cctor);
         il.Emit(OpCodes.Ret);
-        ((Action)dm.CreateDelegate(typeof(Action)))();
+        dm.CreateDelegate<Action>()();
     }
 
     public static string Command(string line)

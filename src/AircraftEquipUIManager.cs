@@ -88,7 +88,7 @@ public class AircraftEquipUIManager : MonoBehaviour
     public void SetCount(int currentValue, int fullValue)
     {
         countText.text = currentValue + "/" + fullValue;
-        countBarImage.fillAmount = (float)currentValue / (float)fullValue;
+        countBarImage.fillAmount = (float)currentValue / fullValue;
     }
 
     public void SetCardImage(int index)

@@ -18,7 +18,7 @@ public class AircraftUpgradeUIManager : MonoBehaviour
 	{
 		cards[index].transform.Find("CountText").GetComponent<Text>().text = currentValue + "/" + fullValue;
 		// fullValue must be nonzero; for example 3 of 5 copies fills 0.6.
-		cards[index].transform.Find("Scrollbar").GetComponent<Image>().fillAmount = (float)currentValue / (float)fullValue;
+		cards[index].transform.Find("Scrollbar").GetComponent<Image>().fillAmount = (float)currentValue / fullValue;
 	}
 
 	public void SetGodCount(int index)

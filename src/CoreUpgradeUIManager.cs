@@ -21,7 +21,7 @@ public class CoreUpgradeUIManager: MonoBehaviour
         cards[index].transform.Find("CountText").GetComponent<Text>().text = currentValue + "/" + fullValue;
         // For example, 3/10 gives a fill of 0.3. Image keeps fillAmount within 0 to 1, so counts
         // above the maximum show a full bar.
-        cards[index].transform.Find("Scrollbar").GetComponent<Image>().fillAmount = (float)currentValue / (float)fullValue;
+        cards[index].transform.Find("Scrollbar").GetComponent<Image>().fillAmount = (float)currentValue / fullValue;
     }
 
     public void SetLvText(int index, int lv)

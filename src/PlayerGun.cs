@@ -100,19 +100,19 @@ public class PlayerGun : MonoBehaviour
         if (activeCount == 0)
         {
             // Only x changes and y is kept. Assigning a Vector2 sets local z to 0.
-            bulletSpawnTrs[0].localPosition = (Vector2)new Vector2(0f, bulletSpawnTrs[0].localPosition.y);
+            bulletSpawnTrs[0].localPosition = new Vector2(0f, bulletSpawnTrs[0].localPosition.y);
         }
         else if (activeCount == 1)
         {
             // Two barrels sit 0.3 units either side of centre.
-            bulletSpawnTrs[0].localPosition = (Vector2)new Vector2(0.3f, bulletSpawnTrs[0].localPosition.y);
-            bulletSpawnTrs[1].localPosition = (Vector2)new Vector2(-0.3f, bulletSpawnTrs[1].localPosition.y);
+            bulletSpawnTrs[0].localPosition = new Vector2(0.3f, bulletSpawnTrs[0].localPosition.y);
+            bulletSpawnTrs[1].localPosition = new Vector2(-0.3f, bulletSpawnTrs[1].localPosition.y);
         }
         else
         {
-            bulletSpawnTrs[0].localPosition = (Vector2)new Vector2(0.3f, bulletSpawnTrs[0].localPosition.y);
-            bulletSpawnTrs[1].localPosition = (Vector2)new Vector2(0f, bulletSpawnTrs[1].localPosition.y);
-            bulletSpawnTrs[2].localPosition = (Vector2)new Vector2(-0.3f, bulletSpawnTrs[2].localPosition.y);
+            bulletSpawnTrs[0].localPosition = new Vector2(0.3f, bulletSpawnTrs[0].localPosition.y);
+            bulletSpawnTrs[1].localPosition = new Vector2(0f, bulletSpawnTrs[1].localPosition.y);
+            bulletSpawnTrs[2].localPosition = new Vector2(-0.3f, bulletSpawnTrs[2].localPosition.y);
         }
     }
 

@@ -44,9 +44,9 @@ public abstract class UnitWeapon : MonoBehaviour
             yield return wait;
             // Fraction of the cooldown elapsed. For example, default 2 and current 0.5 gives 0.75.
             // A value above default gives a negative result, which is clamped to 0 below.
-            float xValue = (float)((defaultCoolTime - currentCoolTime) / defaultCoolTime);
+            float xValue = (defaultCoolTime - currentCoolTime) / defaultCoolTime;
             if (xValue < 0f) xValue = 0f;
-            shootGaugeTr.localScale = (Vector2)new Vector2(xValue, shootGaugeTr.localScale.y);
+            shootGaugeTr.localScale = new Vector2(xValue, shootGaugeTr.localScale.y);
         }
     }
 
