@@ -37,8 +37,7 @@ public class Bomber : UnitWeapon
 
     IEnumerator DoDoubleShoot()
     {
-        float value = Random.Range(0f, 1f);
-        if (value < PlayData.bombStat.GetDoubleShotRatio())
+        if (Random.Range(0f, 1f) < PlayData.bombStat.GetDoubleShotRatio())
         {
             yield return wait_doubleShoot;
             DoubleShoot();

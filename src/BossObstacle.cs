@@ -80,8 +80,7 @@ public class BossObstacle : Obstacle
         // 보스 체력 바
         StageManager.instance.FillStageGuage(fullHp - hp, fullHp);
         // 0 at full health and 1 when hp reaches 0.
-        var guage = 1 - hp / fullHp;
-        GameManager.instance.playRatio = guage;
+        GameManager.instance.playRatio = 1 - hp / fullHp;
     }
 
     private void CheckVelocity()

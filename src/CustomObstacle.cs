@@ -50,8 +50,7 @@ public class CustomObstacle : Obstacle
         if (isRandomType)
         {
             // The int overload excludes the upper bound, so it picks enum values 0 to 4.
-            var rand = Random.Range(0,5);
-            type = (ObstacleScriptable.Type)rand;
+            type = (ObstacleScriptable.Type)Random.Range(0,5);
         }
         // The sprite is chosen before Initialize().
         ChangeSprite(type);

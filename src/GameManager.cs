@@ -157,8 +157,7 @@ public class GameManager : MonoBehaviour
         else
         {
             SpManager.instance.PlusSp(1);
-            int cash = Random.Range(1, 11);
-            MoneyManager.instance.currentCash = cash;
+            MoneyManager.instance.currentCash = Random.Range(1, 11);
             gameUIManager.SetSuccessPanelData(1, MoneyManager.instance.currentCash, MoneyManager.instance.currentCoin, xValue * MoneyManager.instance.currentCoin);
         }
         // Events report the cleared stage, so they must run before PlusStage.

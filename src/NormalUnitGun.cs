@@ -37,8 +37,7 @@ public class NormalUnitGun : UnitWeapon
     IEnumerator DoDoubleShoot()
     {
         // Random.Range on floats can return 1, so a ratio of 1 still misses on that single value.
-        float value = Random.Range(0f, 1f);
-        if (value < PlayData.normalGunStat.supportDoubleShotRatio)
+        if (Random.Range(0f, 1f) < PlayData.normalGunStat.supportDoubleShotRatio)
         {
             yield return wait_doubleShoot;
             DoubleShoot();

@@ -36,8 +36,7 @@ public class PusherGun : UnitWeapon
 
     IEnumerator DoDoubleShoot()
     {
-        float value = Random.Range(0f, 1f);
-        if (value < PlayData.pusherStat.supportDoubleShotRatio)
+        if (Random.Range(0f, 1f) < PlayData.pusherStat.supportDoubleShotRatio)
         {
             yield return wait_doubleShoot;
             DoubleShoot();

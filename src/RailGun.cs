@@ -50,8 +50,7 @@ public class RailGun : UnitWeapon
 
     IEnumerator DoDoubleShoot()
     {
-        float value = Random.Range(0f, 1f);
-        if (value < PlayData.railGunStat.supportDoubleShotRatio)
+        if (Random.Range(0f, 1f) < PlayData.railGunStat.supportDoubleShotRatio)
         {
             yield return wait_doubleShoot;
             DoubleShoot();

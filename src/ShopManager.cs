@@ -285,11 +285,10 @@ public class ShopManager : MonoBehaviour
     {
         // index must be 0 to 3. It is stored, so the buy button later uses the same box that was
         // shown in the popup.
-        CoreBoxType coreBoxType = (CoreBoxType)index;
         shopUI.SetCoreBuyPopUpData(index, coreBoxs[index].price);
 
         shopUI.OpenCoreGetChaPopUpPanel();
-        currentSelectedCoreBoxType = coreBoxType;
+        currentSelectedCoreBoxType = (CoreBoxType)index;
         EsmPlayer.instance.DoPopUpSound();
     }
 
@@ -559,8 +558,7 @@ public class ShopManager : MonoBehaviour
     #region 골드박스 뽑기
     public void OpenGoldBuyPopUp(int index)
     {
-        GoldBoxType goldBoxType = (GoldBoxType)index;
-        currentSelectedGoldBoxType = goldBoxType;
+        currentSelectedGoldBoxType = (GoldBoxType)index;
         shopUI.OpenGoldBuyPopUpPanel();
         shopUI.SetGoldBuyPopUpPriceText(goldBoxs[index].price);
         EsmPlayer.instance.DoPopUpSound();
