@@ -49,10 +49,10 @@ public class EquipCommand : MonoBehaviour
 
         // Returns the filled slot index, or -1 when every slot is taken, in which case nothing is
         // saved.
-        int test = SetActivateUnitNum (index);
-        if (test != -1)
+        int slotIndex = SetActivateUnitNum (index);
+        if (slotIndex != -1)
         {
-            DataLoader.Save (((DataLoader.UnitSlot)test).ToString (), index);
+            DataLoader.Save (((DataLoader.UnitSlot)slotIndex).ToString (), index);
         }
         SetUnitPosition (unitPoolTr, unitSpawnPointsTr);
     }

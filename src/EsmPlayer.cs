@@ -56,7 +56,7 @@ public class EsmPlayer : MonoBehaviour
     public void DoGetOtherSound() => audioSource.PlayOneShot(getOtherClip);
     public void DoHammerShootSound() => audioSource.PlayOneShot(hammerShootClip);
     public void DoTurretShootSound() => audioSource.PlayOneShot(turretShootClip);
-    public void DoGatingShootSound() => audioSource.PlayOneShot(gatlingShootClip);
+    public void DoGatlingShootSound() => audioSource.PlayOneShot(gatlingShootClip);
     public void DoRailGunShootSound() => audioSource.PlayOneShot(railGunShootClip);
     public void DoMineShootSound() => audioSource.PlayOneShot(mineShootClip);
     public void DoEMPShootSound() => audioSource.PlayOneShot(empShootClip);

@@ -70,7 +70,7 @@ public class GatlingShooter : UnitWeapon
             currentSoundIndex++;
             if (currentSoundIndex >= soundIndex)
             {
-                EsmPlayer.instance.DoGatingShootSound();
+                EsmPlayer.instance.DoGatlingShootSound();
                 currentSoundIndex = 0;
             }
 

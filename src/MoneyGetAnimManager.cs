@@ -26,7 +26,7 @@ public class MoneyGetAnimManager : MonoBehaviour
     }
 
     public void DoGetNormalGoldAnim() => PlayGetAnim(normalGoldAnimator);
-    public void DoGetPreminumGoldAnim() => PlayGetAnim(premiumGoldAnimator);
+    public void DoGetPremiumGoldAnim() => PlayGetAnim(premiumGoldAnimator);
     public void DoGetCrystalAnim() => PlayGetAnim(crystalAnimator);
 
     /// <summary>

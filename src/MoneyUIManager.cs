@@ -16,9 +16,9 @@ public class MoneyUIManager : MonoBehaviour
     [SerializeField]
     private Text notEnoughText;
 
-    public void SetFullCoinText(int price)
+    public void SetFullCoinText(int coin)
     {
-        fullCoinText.text = price.ToString();
+        fullCoinText.text = coin.ToString();
     }
 
     public void HighlightCoin()
@@ -32,9 +32,9 @@ public class MoneyUIManager : MonoBehaviour
         cashCountAnimator.Play("CashCountAnim", -1, 0);
     }
 
-    public void SetFullCashText(int price)
+    public void SetFullCashText(int cash)
     {
-        fullCashText.text = price.ToString();
+        fullCashText.text = cash.ToString();
     }
 
     public void PlayNotEnoughMoneyAnim(string str)

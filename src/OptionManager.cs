@@ -31,8 +31,8 @@ public class OptionManager : MonoBehaviour
     /// </summary>
     private void Init()
     {
-        optionUI.SetBgmOnOffSprite(SoundManager.instance.GetIsBgmMute());
-        optionUI.SetEsmOnOffSprite(SoundManager.instance.GetIsEsmMute());
+        optionUI.SetBgmOnOffSprite(SoundManager.instance.GetIsBgmOn());
+        optionUI.SetEsmOnOffSprite(SoundManager.instance.GetIsEsmOn());
     }
 
     public void OnClickOpenOptionPopUpButton()
@@ -73,7 +73,7 @@ public class OptionManager : MonoBehaviour
     }
 
     /// <summary>
-    /// The SoundManager toggle returns the new mute state, which picks the sprite.
+    /// The SoundManager toggle returns whether the sound is now on, which picks the sprite.
     /// </summary>
     public void OnClickBgmMuteButton()
     {

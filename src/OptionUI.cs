@@ -9,8 +9,8 @@ public class OptionUI : MonoBehaviour
     [SerializeField] private Button optionButton;
 
     /// <summary>
-    /// Each array needs two sprites: index 0 when the flag is true (muted, from the callers), index
-    /// 1 otherwise.
+    /// Each array needs two sprites: index 0 when the flag is true (the sound is on, from the
+    /// callers), index 1 otherwise.
     /// </summary>
     [SerializeField] private Sprite[] bgmOnOffSprite = new Sprite[2];
     [SerializeField] private Sprite[] esmOnOffSprite = new Sprite[2];

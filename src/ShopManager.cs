@@ -122,7 +122,7 @@ public class ShopManager : MonoBehaviour
 
     private void Init()
     {
-        onNoAds.AddListener(R_OnClickBuyNoAdsPakage);
+        onNoAds.AddListener(R_OnClickBuyNoAdsPackage);
         onSpaceshipPack.AddListener(R_OnClickBuySpaceshipPackage);
         onLegendUnitPack.AddListener(R_OnClickBuyLegendUnitPackage);
         onLegendSpaceshipPack.AddListener(R_OnClickBuyLegendAircraftPackage);
@@ -624,7 +624,7 @@ public class ShopManager : MonoBehaviour
     /// <summary>
     /// IAP성공후 넘어옴
     /// </summary>
-    public void R_OnClickBuyNoAdsPakage(bool _isResult)
+    public void R_OnClickBuyNoAdsPackage(bool _isResult)
     {
         // On a failed purchase, the pack stays buyable and nothing is recorded.
         if(_isResult==false) return;
@@ -646,7 +646,7 @@ public class ShopManager : MonoBehaviour
     {
         // The reward animation plays when the player taps the no-ads touch panel, not when the
         // purchase completes.
-        shopUI.ShowZZazanAnim();
+        shopUI.ShowNoAdsRewardAnim();
         packages[0].DoMoneyCountMotion();
         EsmPlayer.instance.DoGetOtherSound();
     }

@@ -239,7 +239,7 @@ public class ShopUI : MonoBehaviour
     }
 
     public void OpenNoAdsTouchPanel() => noAdsAnimator.SetTrigger("ShowTouch");
-    public void ShowZZazanAnim() => noAdsAnimator.SetTrigger("PopUp");
+    public void ShowNoAdsRewardAnim() => noAdsAnimator.SetTrigger("PopUp");
 
     #region spaceshippack functions
     public void OpenSpaceshipPackTouchPanel() => spaceshipPackAnimator.SetTrigger("PopUp");

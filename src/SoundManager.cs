@@ -13,8 +13,8 @@ public class SoundManager : MonoBehaviour
     /// True keeps the player object active, so the sound is audible. Defaults to true when no value
     /// is saved. Being static, the flags outlive any instance.
     /// </summary>
-    private static bool isBgmMute = true;
-    private static bool isEsmMute = true;
+    private static bool isBgmOn = true;
+    private static bool isEsmOn = true;
 
     public static SoundManager instance = null;
 
@@ -38,16 +38,16 @@ public class SoundManager : MonoBehaviour
     {
         if (DataLoader.CheckKey(DataLoader.SoundKey.Bgm.ToString()))
         {
-            isBgmMute = DataLoader.LoadToBool(DataLoader.SoundKey.Bgm.ToString());
+            isBgmOn = DataLoader.LoadToBool(DataLoader.SoundKey.Bgm.ToString());
         }
         if (DataLoader.CheckKey(DataLoader.SoundKey.Esm.ToString()))
         {
-            isEsmMute = DataLoader.LoadToBool(DataLoader.SoundKey.Esm.ToString());
+            isEsmOn = DataLoader.LoadToBool(DataLoader.SoundKey.Esm.ToString());
         }
 
         // The stored flag is passed straight to SetActive.
-        esmPlayer.SetActive(isEsmMute);
-        bgmPlayer.SetActive(isBgmMute);
+        esmPlayer.SetActive(isEsmOn);
+        bgmPlayer.SetActive(isBgmOn);
     }
 
     /// <summary>
@@ -55,22 +55,22 @@ public class SoundManager : MonoBehaviour
     /// </summary>
     public bool OnClickBgmMuteButton()
     {
-        isBgmMute = !isBgmMute;
-        bgmPlayer.SetActive(isBgmMute);
-        DataLoader.Save(DataLoader.SoundKey.Bgm.ToString(), isBgmMute);
+        isBgmOn = !isBgmOn;
+        bgmPlayer.SetActive(isBgmOn);
+        DataLoader.Save(DataLoader.SoundKey.Bgm.ToString(), isBgmOn);
 
-        return isBgmMute;
+        return isBgmOn;
     }
     public bool OnClickEsmMuteButton()
     {
-        isEsmMute = !isEsmMute;
-        esmPlayer.SetActive(isEsmMute);
-        DataLoader.Save(DataLoader.SoundKey.Esm.ToString(), isEsmMute);
+        isEsmOn = !isEsmOn;
+        esmPlayer.SetActive(isEsmOn);
+        DataLoader.Save(DataLoader.SoundKey.Esm.ToString(), isEsmOn);
 
-        return isEsmMute;
+        return isEsmOn;
     }
 
-    public bool GetIsBgmMute() => isBgmMute;
-    public bool GetIsEsmMute() => isEsmMute;
+    public bool GetIsBgmOn() => isBgmOn;
+    public bool GetIsEsmOn() => isEsmOn;
 
 }
