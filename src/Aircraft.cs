@@ -48,7 +48,7 @@ public abstract class Aircraft
     public int attackSpeedLv;
     public int pushLv;
     public int damageLv;            //기본 공격력을 표현해준다
-}//END_CLASS
+}
 
 /// <summary>
 /// Each non-God ship raises exactly one stat, the one matching its type; the other two rise values
@@ -75,7 +75,7 @@ public class NormalAttackSpeedTypeAircraft : Aircraft
         this.pushLv = 0;
         this.damageLv = 0;
     }
-}//END_CLASS
+}
 
 public class NormalDamageTypeAircraft :Aircraft
 {
@@ -95,7 +95,7 @@ public class NormalDamageTypeAircraft :Aircraft
         this.pushLv = 0;
         this.damageLv = 4;
     }
-}//END_CLASS
+}
 
 public class NormalPushTypeAircraft : Aircraft
 {
@@ -115,7 +115,7 @@ public class NormalPushTypeAircraft : Aircraft
         this.pushLv = 4;
         this.damageLv = 0;
     }
-}//END_CLASS
+}
 
 /// <summary>
 /// Class names say Epic while the grade set here is Rare.
@@ -141,7 +141,7 @@ public class EpicAttackSpeedTypeAircraft : Aircraft
         attackSpeedLv = 2;
         damageLv = 0;
     }
-}//END_CLASS
+}
 
 public class EpicDamageTypeAircraft : Aircraft
 {
@@ -161,7 +161,7 @@ public class EpicDamageTypeAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 8;
     }
-}//END_CLASS
+}
 
 public class EpicPushTypeAircraft : Aircraft
 {
@@ -181,7 +181,7 @@ public class EpicPushTypeAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 0;
     }
-}//END_CLASS
+}
 
 public class UniqueAttackSpeedTypeAircraft : Aircraft
 {
@@ -204,7 +204,7 @@ public class UniqueAttackSpeedTypeAircraft : Aircraft
         attackSpeedLv = 3;
         damageLv = 0;
     }
-}//END_CLASS
+}
 
 public class UniqueDamageTypeAircraft : Aircraft
 {
@@ -224,7 +224,7 @@ public class UniqueDamageTypeAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 12;
     }
-}//END_CLASS
+}
 
 public class UniquePushTypeAircraft : Aircraft
 {
@@ -244,7 +244,7 @@ public class UniquePushTypeAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 0;
     }
-}//END_CLASS
+}
 
 public class LegendAttackSpeedTypeAircraft : Aircraft
 {
@@ -267,7 +267,7 @@ public class LegendAttackSpeedTypeAircraft : Aircraft
         attackSpeedLv = 6;
         damageLv = 0;
     }
-}//END_CLASS
+}
 
 public class LegendDamageTypeAircraft : Aircraft
 {
@@ -287,7 +287,7 @@ public class LegendDamageTypeAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 24;
     }
-}//END_CLASS
+}
 
 public class LegendPushTypeAircraft : Aircraft
 {
@@ -307,7 +307,7 @@ public class LegendPushTypeAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 0;
     }
-}//END_CLASS
+}
 
 public class GodAircraft : Aircraft
 {
@@ -325,7 +325,7 @@ public class GodAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 0;
     }
-}//END_CLASS
+}
 public class BasicAircraft : Aircraft
 {
     /// <summary>
@@ -347,4 +347,4 @@ public class BasicAircraft : Aircraft
         attackSpeedLv = 0;
         damageLv = 0;
     }
-}//END_CLASS
+}
