@@ -281,12 +281,12 @@ public static class GameScene
             Hold(Kit.Field(equipUI, "unitEquipButtonImages", i), equip, "OnClickEquipButton", "OffClickEquipButton", i,
                 Kit.Field(Kit.Script<UnitUnLockManager>(), "unitLockImages", i));
         }
-        for (int i = 0; i < 4; i++) Buttons.On(Kit.Field(equipUI, "slotImages", i), equip, "OnClickSlotButton", i);
+        for (int i = 0; i < equip.unitSlotList.Length; i++) Buttons.On(Kit.Field(equipUI, "slotImages", i), equip, "OnClickSlotButton", i);
         Buttons.Under(Kit.Field(equipUI, "newUnitSlotPanel"), equip, "OnClickQuitNewUnitSlotPanel");
 
         AircraftEquipManager aircraft = Kit.Script<AircraftEquipManager>();
         AircraftEquipUIManager aircraftUI = Kit.Script<AircraftEquipUIManager>();
-        for (int i = 0; i < 14; i++)
+        for (int i = 0; i < PlayData.aircrafts.Length; i++)
         {
             GameObject card = Kit.Field(Kit.Script<AircraftUpgradeUIManager>(), "cards", i);
             Hold(card, aircraft, "OnClickCard", "OnClickOpenCard", i, card.transform.Find("LockImage").gameObject);
@@ -295,12 +295,12 @@ public static class GameScene
 
         CoreEquipManager core = Kit.Script<CoreEquipManager>();
         CoreEquipUIManager coreUI = Kit.Script<CoreEquipUIManager>();
-        for (int i = 0; i < 28; i++)
+        for (int i = 0; i < PlayData.cores.Length; i++)
         {
             GameObject card = Kit.Field(Kit.Script<CoreUpgradeUIManager>(), "cards", i);
             Buttons.On(card, core, "OnClickCoreCard", i, card.transform.Find("LockImage").gameObject);
         }
-        for (int i = 0; i < 5; i++) Buttons.On(Kit.Field(coreUI, "slotImages", i), core, "OnClickSlotButton", i, Kit.Field(aircraftUI, "slotLockImages", i));
+        for (int i = 0; i < core.coreSlotList.Length; i++) Buttons.On(Kit.Field(coreUI, "slotImages", i), core, "OnClickSlotButton", i, Kit.Field(aircraftUI, "slotLockImages", i));
         GameObject corePanel = Kit.Field(coreUI, "cardPanelAnimator");
         Buttons.Under(corePanel, core, "OnClickEquipButton", "OnClickQuitPanel");
         Buttons.Under(corePanel, Kit.Script<CoreUpgradeManager>(), "UpgradeCore");
@@ -313,7 +313,7 @@ public static class GameScene
         for (int i = 0; i < 3; i++) Buttons.New(shopUI.gameObject, shop, "OpenGoldBuyPopUp", i);
         Buttons.New(shopUI.gameObject, shop, "OnClickShowSpBuyPanelButton", 1);
         string[] packs = { "OnClickBuyNoAds", "OnClickBuySpaceshipPack", "OnClickBuyLegendUnitPack", "OnClickBuyLegendSpaceshipPack" };
-        for (int i = 0; i < 4; i++) Buttons.On(Kit.Field(shopUI, "buyPackButtons", i), shop, packs[i]);
+        for (int i = 0; i < packs.Length; i++) Buttons.On(Kit.Field(shopUI, "buyPackButtons", i), shop, packs[i]);
         // Each popup and result panel holds the buttons that close it or go on.
         string[][] panels =
         {
@@ -403,7 +403,7 @@ public static class GameScene
     static GameObject SizedEffects(string name, int count, float seconds)
     {
         GameObject pool = Kit.Root(name);
-        foreach (string size in new[] { "S", "M", "L", "XL" }) Effects(name.Replace("Pool", "") + size, count, seconds, pool);
+        foreach (string size in Enum.GetNames(typeof(ObstacleScriptable.physicalSize))) Effects(name.Replace("Pool", "") + size, count, seconds, pool);
         return pool;
     }
 
@@ -544,10 +544,10 @@ public static class GameScene
     {
         AircraftUpgradeUIManager ui = Ui<AircraftUpgradeUIManager>();
         AircraftEquipUIManager equipUI = Kit.Make<AircraftEquipUIManager>("AircraftEquipUIManager", ui.gameObject);
-        var cards = new GameObject[14];
-        var animators = new Animator[14];
-        var signs = new GameObject[14];
-        for (int i = 0; i < 14; i++)
+        var cards = new GameObject[PlayData.aircrafts.Length];
+        var animators = new Animator[PlayData.aircrafts.Length];
+        var signs = new GameObject[PlayData.aircrafts.Length];
+        for (int i = 0; i < PlayData.aircrafts.Length; i++)
         {
             cards[i] = Kit.Obj("AircraftCard" + i, ui.gameObject);
             animators[i] = cards[i].AddComponent<Animator>();
@@ -566,8 +566,8 @@ public static class GameScene
     static GameObject CoreCards()
     {
         CoreUpgradeUIManager ui = Ui<CoreUpgradeUIManager>();
-        var cards = new GameObject[28];
-        for (int i = 0; i < 28; i++)
+        var cards = new GameObject[PlayData.cores.Length];
+        for (int i = 0; i < PlayData.cores.Length; i++)
         {
             cards[i] = Kit.Obj("CoreCard" + i, ui.gameObject);
             Kit.Obj("CountText", cards[i]).AddComponent<Text>();

@@ -7,8 +7,8 @@ using UnityEngine.UI;
 /// </summary>
 public class AircraftEquipUIManager : MonoBehaviour
 {
-    [SerializeField] private Animator[] cardAnimators = new Animator[14];
-    [SerializeField] private GameObject[] equipSigns = new GameObject[14];
+    [SerializeField] private Animator[] cardAnimators = new Animator[PlayData.aircrafts.Length];
+    [SerializeField] private GameObject[] equipSigns = new GameObject[PlayData.aircrafts.Length];
     [SerializeField] private GameObject[] slotLockImages = new GameObject[5];
 
     [SerializeField] private Animator cardPanelAnimator;

@@ -7,7 +7,7 @@ public class AircraftSpriteManager : MonoBehaviour
 {
     public static AircraftSpriteManager instance = null;
 
-    [SerializeField] private Sprite[] aircraftSprites = new Sprite[14];
+    [SerializeField] private Sprite[] aircraftSprites = new Sprite[PlayData.aircrafts.Length];
     [SerializeField] private Sprite[] outlineSprites = new Sprite[5];
     [SerializeField] private Sprite[] cardSprites = new Sprite[5];
 

@@ -4,7 +4,7 @@ using UnityEngine.UI;
 public class AircraftUpgradeUIManager : MonoBehaviour
 {
 	[SerializeField]
-	GameObject[] cards = new GameObject[14];
+	GameObject[] cards = new GameObject[PlayData.aircrafts.Length];
 
 	[SerializeField]
 	Image[] godLines = new Image[3];

@@ -7,7 +7,7 @@ public class CoreSpriteManager : MonoBehaviour
 {
     public static CoreSpriteManager instance = null;
 
-    [SerializeField] private Sprite[] coreSprites = new Sprite[28];
+    [SerializeField] private Sprite[] coreSprites = new Sprite[PlayData.cores.Length];
     [SerializeField] private Sprite[] cardSprites = new Sprite[3];
 
     private Color[] gradeColors = new Color[3]

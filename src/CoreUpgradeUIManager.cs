@@ -14,7 +14,7 @@ public class CoreUpgradeUIManager: MonoBehaviour
     private Text notEnoughtText;
 
     [SerializeField]
-    private GameObject[] cards = new GameObject[28];
+    private GameObject[] cards = new GameObject[PlayData.cores.Length];
 
     public void SetCount(int currentValue, int fullValue, int index)
     {

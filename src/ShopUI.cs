@@ -149,7 +149,7 @@ public class ShopUI : MonoBehaviour
     /// </summary>
     public void SetCoreBuyPopUpData(int index ,int price)
     {
-        if (index < 2)
+        if (index < (int)ShopManager.CoreBoxType.Premium)
         {
             coreBuyPopUpPriceImage.sprite = goldIcon;
             coreBuyPopUpPriceImage.rectTransform.sizeDelta = new Vector2(62, 62);

@@ -109,7 +109,7 @@ public class ShopTests : StageRunTest
 
     static int CoreCopiesShown(string output) => int.Parse(Text(output, "core_countText").TrimStart('x'));
 
-    static int SavedCoreCopies() => Enumerable.Range(0, 28).Sum(i => Math.Max(Saved("CoreCount" + i), 0));
+    static int SavedCoreCopies() => Enumerable.Range(0, PlayData.cores.Length).Sum(i => Math.Max(Saved("CoreCount" + i), 0));
 
     [Fact]
     public void SpFor200CrystalsGivesFiveSavedSp()

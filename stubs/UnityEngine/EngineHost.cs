@@ -48,7 +48,7 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            int frames = (int)Math.Round(seconds / 0.02);
+            int frames = (int)Math.Round(seconds / Seconds(Time.fixedDeltaTime));
             for (int i = 0; i < frames; i++) Frame();
         }
 
