@@ -57,7 +57,7 @@ public static class GameScene
         player.tag = "Player";
         player.transform.position = new Vector3(0f, ShipY, 0f);
         PlayerGun gun = player.AddComponent<PlayerGun>();
-        Animator body = player.AddComponent<Animator>();
+        Animator playerAnimator = player.AddComponent<Animator>();
         Circle(player, 0.5f, true);
         SpriteRenderer booster = Kit.Obj("Booster", player, 0f, ShipY - 0.5f).AddComponent<SpriteRenderer>();
         var spawns = new Transform[3];
@@ -206,7 +206,7 @@ public static class GameScene
         Kit.Set(refresh, "playerGun", gun);
         Kit.Set(refresh, "unitPoolTr", unitPool.transform);
         Manager<AircraftUpgradeManager>(order);
-        Kit.Set(Manager<AircraftEquipManager>(order), "playerAnimator", body);
+        Kit.Set(Manager<AircraftEquipManager>(order), "playerAnimator", playerAnimator);
         Manager<CoreEquipManager>(order);
         Manager<CoreUpgradeManager>(order);
         Manager<UnitSkillManager>(order);
